@@ -1,0 +1,219 @@
+using System.Runtime.InteropServices;
+using Autodesk.AppFrameworkLegacyWrapper;
+using Gdiplus;
+using std;
+
+internal partial class Module1
+{
+	/// <summary>
+	/// Returns the shared tooltip flag that SetToolTipsFlag stores; the same static is read by
+	/// every caller.
+	/// </summary>
+	internal static int GetToolTipsFlag()
+	{
+		return sm;
+	}
+
+	internal static void SetToolTipsFlag(int bToolTipsFlag)
+	{
+		sm = bToolTipsFlag;
+	}
+
+	/// <summary>
+	/// Delay in milliseconds; TimerMgr reads this value when it is constructed, so later changes
+	/// only affect new instances.
+	/// </summary>
+	internal static uint GetToolTipDelay()
+	{
+		return sl;
+	}
+
+	internal static void SetToolTipDelay(uint nDelay)
+	{
+		sl = nDelay;
+	}
+
+	/// <summary>
+	/// Writes the packed ARGB value into the first four bytes; the value has all alpha bits set, so
+	/// the colour is fully opaque.
+	/// </summary>
+	internal unsafe static Color* InitColor(Color* color)
+	{
+		*(int*)color = -16777216;
+		return color;
+	}
+
+	/// <summary>
+	/// The first word holds the native handle and the second the last status; status gets the
+	/// result of creating the native attributes.
+	/// </summary>
+	internal unsafe static ImageAttributes* InitImageAttributes(ImageAttributes* attributes)
+	{
+		*(int*)attributes = 0;
+		*(int*)((byte*)attributes + 4) = (int)GdipCreateImageAttributes((GpImageAttributes**)attributes);
+		return attributes;
+	}
+
+	internal unsafe static void DisposeImageAttributes(ImageAttributes* attributes)
+	{
+		GdipDisposeImageAttributes((GpImageAttributes*)(*(int*)attributes));
+	}
+
+	/// <summary>
+	/// A failure status is stored in the object's status slot and also returned; on success the
+	/// slot is left as it was.
+	/// </summary>
+	internal unsafe static Status SetColorKey(ImageAttributes* attributes, Color* colorLow, Color* colorHigh, ColorAdjustType type)
+	{
+		// Passes 1 as the enable flag, so the colour key is switched on, not cleared.
+		Status status = GdipSetImageAttributesColorKeys((GpImageAttributes*)(*(int*)attributes), type, 1, (uint)(*(int*)colorLow), (uint)(*(int*)colorHigh));
+		Status result;
+		if (status != 0)
+		{
+			*(int*)((byte*)attributes + 4) = (int)status;
+			result = status;
+		}
+		else
+		{
+			result = Status.Ok;
+		}
+		return result;
+	}
+
+	internal unsafe static Status SetRemapTable(ImageAttributes* attributes, uint mapSize, ColorMap* map, ColorAdjustType type)
+	{
+		// The map must hold mapSize entries; 1 enables remapping for the given adjust type.
+		Status status = GdipSetImageAttributesRemapTable((GpImageAttributes*)(*(int*)attributes), type, 1, mapSize, map);
+		Status result;
+		if (status != 0)
+		{
+			*(int*)((byte*)attributes + 4) = (int)status;
+			result = status;
+		}
+		else
+		{
+			result = Status.Ok;
+		}
+		return result;
+	}
+
+	internal unsafe static Status SetWrapMode(ImageAttributes* attributes, WrapMode wrap, Color* color, int clamp)
+	{
+		Status status = GdipSetImageAttributesWrapMode((GpImageAttributes*)(*(int*)attributes), wrap, (uint)(*(int*)color), clamp);
+		Status result;
+		if (status != 0)
+		{
+			*(int*)((byte*)attributes + 4) = (int)status;
+			result = status;
+		}
+		else
+		{
+			result = Status.Ok;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Same status rule as the attribute setters: the graphics object keeps the last failure.
+	/// </summary>
+	internal unsafe static Status RestoreGraphics(Graphics* graphics, uint gstate)
+	{
+		Status status = GdipRestoreGraphics((GpGraphics*)(*(int*)graphics), gstate);
+		Status result;
+		if (status != 0)
+		{
+			*(int*)((byte*)graphics + 4) = (int)status;
+			result = status;
+		}
+		else
+		{
+			result = Status.Ok;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Copies only the two words after the first one; the first four bytes of the target are left
+	/// untouched.
+	/// </summary>
+	internal unsafe static AdWthToolTip* CopyToolTip(AdWthToolTip* target, AdWthToolTip* source)
+	{
+		*(int*)((byte*)target + 4) = *(int*)((byte*)source + 4);
+		*(int*)((byte*)target + 8) = *(int*)((byte*)source + 8);
+		return target;
+	}
+
+	/// <summary>
+	/// Low-word ids 1 to 9 get the top bit set and skip the prefix. Other ids are XORed with four
+	/// prefix bytes packed big-endian, e.g. bytes 1,2,3,4 give 0x01020304.
+	/// </summary>
+	internal unsafe static uint ComposeHelpContextId(uint dwContextId, LockedBuffer* contextHelpPrefix)
+	{
+		uint num = (ushort)dwContextId;
+		int num2 = 0;
+		// Unsigned wrap makes 0 fail this test, so only 1..9 match.
+		if ((num - 1u) <= 8u)
+		{
+			dwContextId = (num | 0x80000000u);
+			num2 = 1;
+		}
+		uint result = dwContextId;
+		if (num2 == 0 && !ayh(contextHelpPrefix))
+		{
+			uint num3 = (uint)(*bco(contextHelpPrefix, 0u) << 8);
+			num3 = ((uint)(*bco(contextHelpPrefix, 1u) | num3) << 8);
+			uint num4 = (uint)((uint)(*bco(contextHelpPrefix, 2u) | num3) << 8);
+			result = ((uint)(*bco(contextHelpPrefix, 3u) | num4) ^ dwContextId);
+		}
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool IteratorEquals(NativeIterator* iterator, NativeIterator* right)
+	{
+		// The first word identifies the owning container; this sentinel skips the ownership check.
+		uint num = *(uint*)iterator;
+		if (num != uint.MaxValue - 3u)
+		{
+			int num2;
+			if (num != 0u)
+			{
+				num2 = 1;
+			}
+			else
+			{
+				num2 = 0;
+			}
+			// Comparing iterators from different or no containers goes to the invalid-parameter
+			// handler before the positions are compared.
+			if (num2 == 0 || num != *(uint*)right)
+			{
+				_invalid_parameter_noinfo();
+			}
+		}
+		return *(int*)((byte*)iterator + 4) == *(int*)((byte*)right + 4);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool IteratorNotEquals(NativeIterator* iterator, NativeIterator* right)
+	{
+		uint num = *(uint*)iterator;
+		if (num != uint.MaxValue - 3u)
+		{
+			int num2;
+			if (num != 0u)
+			{
+				num2 = 1;
+			}
+			else
+			{
+				num2 = 0;
+			}
+			if (num2 == 0 || num != *(uint*)right)
+			{
+				_invalid_parameter_noinfo();
+			}
+		}
+		return !(*(int*)((byte*)iterator + 4) == *(int*)((byte*)right + 4));
+	}
+}

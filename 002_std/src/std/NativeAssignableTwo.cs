@@ -1,0 +1,19 @@
+using System.Runtime.CompilerServices;
+using Microsoft.VisualC;
+
+namespace std
+{
+	[NativeCppClass]
+	[MiscellaneousBits(64)]
+	[DebugInfoInPDB]
+	internal struct NativeAssignableTwo
+	{
+		/// <summary>
+		/// Assignment copies nothing; the type has no copied state.
+		/// </summary>
+		[SpecialName]
+		public unsafe static void Assign(NativeAssignableTwo* target, NativeAssignableTwo* source)
+		{
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using REX.ImportExport.Steel;
+using REX.Common;
+using REX.Geometry;
+using REX.Foundation;
+namespace REX.ImportExport.Sdnf
+{
+    public class SdnfExtension : SteelExtension
+    {
+        public SdnfExtension(REXApplication application)
+            : base(application)
+        {
+            XDoc = new System.Xml.Linq.XDocument();
+            // Dialogs and SteelData are two separate SdnfData instances, not one shared object.
+            Dialogs = new SdnfData(this);
+            SteelData = new SdnfData(this);
+            SteelUnits = new SdnfUnits(this);
+            // New extensions start in format version 2.0 until SdnfVersionMode is changed.
+            SdnfVersionMode = SdnfVersion.SDNF_Version_2__0;
+        }
+
+        public override void OnRun()
+        {
+            base.OnRun();
+        }
+
+        public SdnfData Dialogs { get; protected set; }
+
+        public override bool Create()
+        {
+            bool state = base.Create();
+            return state;
+        }
+
+        public override void Setup()
+        {
+            base.Setup();
+        }
+
+        public override void OnCreateDialogs()
+        {
+            base.OnCreateDialogs();
+            SdnfSubControl = new Resources.Dialogs.SdnfSubControl(this);
+        }
+
+        public override void OnCreateLayout()
+        {
+            base.OnCreateLayout();
+        }
+
+
+
+        /// <summary>
+        /// The casts go through object, so a wrong runtime type throws InvalidCastException instead
+        /// of failing at compile time.
+        /// </summary>
+        public REX.ImportExport.Sdnf.Revit.SdnfExtensionRevit SdnfExtensionRevit
+        {
+            get { return (REX.ImportExport.Sdnf.Revit.SdnfExtensionRevit)(object)ExtensionRef; }
+        }
+
+        public SdnfData SdnfData
+        {
+            get { return (SdnfData)(object)SteelData; }
+        }
+
+        public REX.ImportExport.Sdnf.Resources.Dialogs.SdnfSubControl SdnfSubControl { get; protected set; }
+
+        public System.Xml.Linq.XDocument XDoc { get; set; }
+
+        /// <summary>
+        /// Same cast as SdnfData; it throws if SteelUnits holds anything but an SdnfUnits.
+        /// </summary>
+        public SdnfUnits SdnfUnits
+        {
+            get { return (SdnfUnits)(object)SteelUnits; }
+        }
+
+        public SdnfVersion SdnfVersionMode { get; set; }
+
+        /// <summary>
+        /// The member names encode the version number, with the double underscore standing for the
+        /// decimal point.
+        /// </summary>
+        public enum SdnfVersion
+        {
+            SDNF_Version_2__0,
+            SDNF_Version_3__0
+        }
+    }
+}
