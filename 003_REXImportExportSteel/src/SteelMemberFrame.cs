@@ -99,9 +99,9 @@ namespace REX.ImportExport.Steel
         #region New Methodws
         protected override void InitializeSteelMember()
         {
-            // The Revit product is created only when running as a Revit add-in. In any other host
-            // this method leaves SteelMemberProduct as it was.
-            if (ThisContext.Product.Type == Autodesk.REX.Common.REXInterfaceType.RevitAddin)
+            // The Revit product is created only when running in Revit. In any other host this
+            // method leaves SteelMemberProduct as it was.
+            if (ThisContext.Product.Type == Autodesk.REX.Common.REXInterfaceType.Revit)
                 SteelMemberProduct = new SteelMemberFrameRevit(this);
         }
         #endregion       
@@ -194,6 +194,9 @@ namespace REX.ImportExport.Steel
             /// </summary>
             NoRelease = 0,
             Release = 1,
+            Fix = NoRelease,
+            noRelease = NoRelease,
+            relFirst = Release,
         }
 
         /// <summary>
@@ -211,6 +214,8 @@ namespace REX.ImportExport.Steel
             HBrace,
             VBrace,
             unknown,
+            structure,
+            none,
         }
         #endregion
 

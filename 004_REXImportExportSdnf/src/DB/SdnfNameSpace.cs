@@ -41,7 +41,9 @@ namespace REX.ImportExport.Sdnf.DB
     public enum Release
     {
         NoRelease,
-        Release
+        Release,
+        N = NoRelease,
+        Y = Release
     }
 
     public enum LinearMemberType

@@ -13,6 +13,8 @@ namespace REX.ImportExport.Sdnf.Resources.Dialogs
             : base(extension)
         {
             InitializeComponent();
+            projectDataSubControl.ThisExtension = extension;
+            selectPacketsSubControl.ThisExtension = extension;
         }
 
         public override void Refresh()
