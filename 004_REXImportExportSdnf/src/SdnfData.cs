@@ -55,6 +55,19 @@ namespace REX.ImportExport.Sdnf
             return doc != null && doc.Root != null && doc.Root.Elements("Packet").Any(p => (string)p.Attribute("Id") == id);
         }
 
+        /// <summary>Takes the file, its packets and the choice of packets from the dialog data.</summary>
+        public void SetFrom(SdnfData dialogs)
+        {
+            FilePath = dialogs.FilePath;
+            Packet00 = dialogs.Packet00;
+            Packet10 = dialogs.Packet10;
+            Packet50 = dialogs.Packet50;
+            Packet60 = dialogs.Packet60;
+            ImportFrames = dialogs.ImportFrames;
+            ImportCurvedMembers = dialogs.ImportCurvedMembers;
+            ImportGrids = dialogs.ImportGrids;
+        }
+
         /// <summary>Converts the chosen packets into SteelFrameMembers and SteelGridMembers.</summary>
         public void ConvertPackets()
         {

@@ -16,6 +16,25 @@ namespace REX.ImportExport.Sdnf
             SteelUnits = new SdnfUnits(this);
             // New extensions start in format version 2.0 until SdnfVersionMode is changed.
             SdnfVersionMode = SdnfVersion.SDNF_Version_2__0;
+            SteelExtensionMode = ImportExportMode.Import;
+        }
+
+        public override bool OnInitialize()
+        {
+            // The product handler is needed by SteelExtension.OnInitialize, so it is made first.
+            if (ThisContext.Product.Type == Autodesk.REX.Common.REXInterfaceType.Revit)
+                ExtensionRef = new REX.ImportExport.Sdnf.Revit.SdnfExtensionRevit(this);
+            return base.OnInitialize();
+        }
+
+        /// <summary>
+        /// What the user chose in the dialog becomes the data to import.
+        /// </summary>
+        public override void OnSetData()
+        {
+            base.OnSetData();
+            SdnfData.SetFrom(Dialogs);
+            SdnfData.ConvertPackets();
         }
 
         public override void OnRun()
@@ -45,6 +64,7 @@ namespace REX.ImportExport.Sdnf
         public override void OnCreateLayout()
         {
             base.OnCreateLayout();
+            Layout.AddControl(SdnfSubControl);
         }
 
 

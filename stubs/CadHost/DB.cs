@@ -245,7 +245,7 @@ namespace Autodesk.Revit.DB
             foreach (BuiltInParameter id in Enum.GetValues(typeof(BuiltInParameter)))
             {
                 string text = id.ToString();
-                if (text.EndsWith("_TYPE") || text.Contains("_RELEASE_") || id == BuiltInParameter.Z_JUSTIFICATION)
+                if (text.StartsWith("STRUCTURAL_") && text.Contains("_RELEASE_") || id == BuiltInParameter.Z_JUSTIFICATION)
                     AddParameter(text, id, StorageType.Integer, BuiltInParameterGroup.PG_STRUCTURAL);
             }
             AddParameter("End Release", BuiltInParameter.ENDS_RELEASE_PARAM, StorageType.ElementId, BuiltInParameterGroup.PG_STRUCTURAL);
@@ -340,13 +340,13 @@ namespace Autodesk.Revit.DB
             return id != null && elements.TryGetValue(id.IntegerValue, out element) ? element : null;
         }
 
-        /// <summary>Deletes the element, and the instances of a deleted type with it; returns every deleted id.</summary>
+        /// <summary>Deletes the element, and the instances of a deleted type with it; returns every deleted id (none for an id not in the document).</summary>
         public ICollection<ElementId> Delete(ElementId id)
         {
             var deleted = new List<ElementId>();
             Element element = get_Element(id);
             if (element == null)
-                throw new ArgumentException("The element " + id + " does not exist.");
+                return deleted;
             if (element is ProjectInfo)
                 throw new ArgumentException("Project information cannot be deleted.");
             if (element is FamilySymbol symbol)

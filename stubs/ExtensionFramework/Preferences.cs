@@ -27,11 +27,13 @@ namespace REX.Common
     {
         public enum KnownNames { Sections, Materials }
 
-        /// <summary>Where the shipped catalogue file lies: beside this assembly.</summary>
-        public static string DefaultCataloguePath
+        /// <summary>The folder of the shipped catalogue file, beside this assembly (where it was installed, also when shadow-copied).</summary>
+        public static string CatalogueFolder
         {
-            get { return Path.Combine(Path.GetDirectoryName(typeof(REXCatalogues).Assembly.Location), "Catalogues", "SteelCatalogue.xml"); }
+            get { return Path.Combine(Path.GetDirectoryName(new Uri(typeof(REXCatalogues).Assembly.CodeBase).LocalPath), "Catalogues"); }
         }
+
+        public static string DefaultCataloguePath { get { return Path.Combine(CatalogueFolder, "SteelCatalogue.xml"); } }
 
         private readonly Dictionary<KnownNames, REXCatalogue> catalogues = new Dictionary<KnownNames, REXCatalogue>
         {
@@ -78,7 +80,7 @@ namespace REX.Common
         /// <summary>The common catalogue folder, with a trailing separator.</summary>
         public string GetPath(PathType type)
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(REXEnvironment).Assembly.Location), "Catalogues") + Path.DirectorySeparatorChar;
+            return REXCatalogues.CatalogueFolder + Path.DirectorySeparatorChar;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Sdnf.Tests
         [Fact]
         public void FileIsReadIntoHeaderFramesCurvedMembersAndGrids()
         {
-            SdnfExtension extension = LoadedExtension("frames-v3.sdnf");
+            SdnfExtension extension = LoadedExtension("shelter.sdnf");
             SdnfData data = extension.SdnfData;
 
             Assert.Equal(SdnfExtension.SdnfVersion.SDNF_Version_3__0, extension.SdnfVersionMode);

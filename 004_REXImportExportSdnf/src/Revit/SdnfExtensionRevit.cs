@@ -1,6 +1,7 @@
 namespace REX.ImportExport.Sdnf.Revit
 {
     using System;
+    using System.Linq;
     using Autodesk.REX.Common;
     using REX.Common;
     using REX.ImportExport.Steel;
@@ -154,9 +155,24 @@ namespace REX.ImportExport.Sdnf.Revit
 
         }
 
+        /// <summary>
+        /// After the base has cleared a previous import (when the user confirms), maps the sections
+        /// and grades of the members to the catalogues and creates every frame and grid member.
+        /// </summary>
         public override void OnRun()
         {
             base.OnRun();
+            if (ThisExtension.IsClosed)
+                return;
+
+            SdnfData data = SdnfExtension.SdnfData;
+            var frames = data.SteelFrameMembers;
+            BeamFamilies = SdnfExtension.GetSteelFamilies(frames.Where(f => f.Type != SteelMemberFrame.LinearMemberType.column).Select(f => f.SectionSize).Distinct(), SteelMemberFrame.LinearMemberType.structure, DbDirectorySections);
+            ColumnFamilies = SdnfExtension.GetSteelFamilies(frames.Where(f => f.Type == SteelMemberFrame.LinearMemberType.column).Select(f => f.SectionSize).Distinct(), SteelMemberFrame.LinearMemberType.column, DbDirectorySections);
+            MaterialDescriptions = SdnfExtension.GetSteelMaterialDescriptions(frames.Select(f => f.MaterialName).Distinct(), DbDirectoryMaterials);
+
+            foreach (SteelMember member in frames.Cast<SteelMember>().Concat(data.SteelGridMembers))
+                member.Create();
         }
 
         public override void OnSetContext(Autodesk.REX.Common.REXContext context)
