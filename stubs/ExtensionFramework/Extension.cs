@@ -196,13 +196,15 @@ namespace REX.Common
             AcceptButton = ok;
             CancelButton = cancel;
             var content = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
+            int width = 300, height = 0;
             foreach (Control control in extension.Layout.Controls)
             {
+                width = Math.Max(width, control.Width);
+                height += control.Height;
                 control.Dock = DockStyle.Top;
                 content.Controls.Add(control);
-                content.ClientSize = new System.Drawing.Size(Math.Max(content.ClientSize.Width, control.Width), content.ClientSize.Height + control.Height);
-                ClientSize = new System.Drawing.Size(Math.Max(ClientSize.Width, control.Width), content.ClientSize.Height + buttons.Height);
             }
+            ClientSize = new System.Drawing.Size(width, height + buttons.Height);
             Controls.Add(content);
             Controls.Add(buttons);
         }

@@ -14,7 +14,7 @@ namespace REX.ImportExport.Sdnf.Resources.Dialogs
         private readonly TextBox fileBox = new TextBox { Anchor = AnchorStyles.Left | AnchorStyles.Right, ReadOnly = true };
         private readonly Button browseButton = new Button { Text = "...", Width = 30 };
         private readonly TextBox firmBox, clientBox, structureBox, projectBox, designCodeBox, issueCodeBox, unitsBox;
-        private readonly TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, RowCount = 1, AutoScroll = true };
+        private readonly TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, RowCount = 1 };
 
         public ProjectDataSubControl()
         {
