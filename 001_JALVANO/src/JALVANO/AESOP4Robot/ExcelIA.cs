@@ -6,6 +6,7 @@ namespace JALVANO.AESOP4Robot
 	using System.Reflection;
 	using System.Windows.Forms;
 	using System.Threading;
+	using Excel = Microsoft.Office.Interop.Excel;
 
 	using JALVANO.AESOP4Robot.Resources;
 

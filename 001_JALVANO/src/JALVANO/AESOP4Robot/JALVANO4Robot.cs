@@ -13,6 +13,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 using ECoreLib;
 using JALVANO.AESOP4Robot;
 using JALVANO.AESOP4Robot.Resources.Strings;
+using Strings = JALVANO.AESOP4Robot.Resources.Strings;
 using JALVANO.AESOP4Robot.Resources.Dialogs;
 
 using System.Text.RegularExpressions;
@@ -87,11 +88,10 @@ namespace JALVANO.AESOP4Robot
 
 	    public void UnInitialize()
 	    {
-            // These three must have been set before this is called, and each is released once and
-            // then nulled.
-            Marshal.ReleaseComObject(m_ExcelApplication);
-            Marshal.ReleaseComObject(m_JALVANO);
-            Marshal.ReleaseComObject(m_EDB);
+            // Each of these three is released once, when it is a COM object, and then nulled.
+            ReleaseComObject(m_ExcelApplication);
+            ReleaseComObject(m_JALVANO);
+            ReleaseComObject(m_EDB);
 
             m_JALVANO	=	null ;
 		    m_EDB	=	null ;
@@ -393,8 +393,8 @@ namespace JALVANO.AESOP4Robot
 
                     // The workbook reference is in ap1 as well as ActiveWorkBook, and each is
                     // released once.
-                    Marshal.ReleaseComObject(ap1[0]);
-                    Marshal.ReleaseComObject(ActiveWorkBook);
+                    ReleaseComObject(ap1[0]);
+                    ReleaseComObject(ActiveWorkBook);
 
                     if(((bool)(Res1) == true) && ((bool)(Res2) == false))
 						DoProtMsgs();
@@ -936,7 +936,7 @@ namespace JALVANO.AESOP4Robot
                 m_e4logger.DisplayMessages();
 
                 // The active sheet reference is released after messages are displayed.
-                Marshal.ReleaseComObject(Activesheet);
+                ReleaseComObject(Activesheet);
                 
             }
             else if (Command == "ESTABLISH_ROBOT_CONNECTION")
@@ -1001,6 +1001,15 @@ namespace JALVANO.AESOP4Robot
 				ap = apx2;
 				JALVANO.GetType().InvokeMember("ShowTTInfo", BindingFlags.InvokeMethod, null, JALVANO, ap);
 			}
+		}
+
+		/// <summary>
+		/// Releases a host reference that is a COM object; a managed one is left to the collector.
+		/// </summary>
+		private static void ReleaseComObject(object o)
+		{
+			if (o != null && Marshal.IsComObject(o))
+				Marshal.ReleaseComObject(o);
 		}
 
 		///<summary>
