@@ -18,10 +18,14 @@ namespace E4Robot.Tests
         [DllImport("E4Robot.xll")] private static extern int KeptInfo(int which);
         [DllImport("E4Robot.xll")] private static extern long KeptLanguage();
 
+        // The add-in's finalizer clears the host references that all its instances share, so the
+        // instances of earlier tests are kept alive, as a host keeps its one add-in.
+        private static readonly System.Collections.Generic.List<AddinManager> Started = new System.Collections.Generic.List<AddinManager>();
         private readonly AddinManager manager = new AddinManager("results.txt");
 
         public AddinCommandTests()
         {
+            Started.Add(manager);
             HHInterop.Requests.Clear();
         }
 
