@@ -15,6 +15,16 @@ namespace AddinHost
 {
     public class AddinManager
     {
+        static AddinManager()
+        {
+            // As a plug-in host does, the add-in's own assemblies are found beside it.
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(Folder, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
+        }
+
         public AddinManager(string workbookPath)
         {
             Excel = new Microsoft.Office.Interop.Excel.Application();

@@ -36,11 +36,14 @@ namespace Autodesk.Common
 			Controls.Add(buttons);
 			tree.AfterSelect += (s, e) =>
 			{
-				ok.Enabled = e.Node.Tag != null;
+				chosen = (string)e.Node.Tag;
+				ok.Enabled = chosen != null;
 				description.Text = e.Node.ToolTipText;
 			};
 			tree.NodeMouseDoubleClick += (s, e) => { if (e.Node.Tag != null) ok.PerformClick(); };
 		}
+
+		private string chosen;
 
 		public int Language { get; set; }
 		public string CfgXmlPath { get; set; }
@@ -62,10 +65,9 @@ namespace Autodesk.Common
 					}
 				}
 				tree.ExpandAll();
+				chosen = null;
 				ok.Enabled = false;
-				if (ShowDialog() != DialogResult.OK || tree.SelectedNode == null)
-					return null;
-				return (string)tree.SelectedNode.Tag;
+				return ShowDialog() == DialogResult.OK ? chosen : null;
 			}
 		}
 	}
