@@ -104,9 +104,9 @@ internal static partial class Module1
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((byte*)c + 24));
         if (handle.Target == null)
         {
-            anw(c);
+            CreateToolTip(c);
         }
-        // The handle is read again because anw may have just filled offset 24. The earlier copy
+        // The handle is read again because CreateToolTip may have just filled offset 24. The earlier copy
         // would still point at nothing.
         System.Runtime.InteropServices.GCHandle handle1 = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((byte*)c + 24));
         // If creation failed, nothing is shown and no error is raised.
@@ -195,7 +195,7 @@ internal static partial class Module1
     /// Releases only the locked buffer held inside the value, at offset 16 of the value. The node
     /// itself is not freed.
     /// </summary>
-    internal static unsafe void ClearMapValue(std.dz* c)
+    internal static unsafe void ClearMapValue(std.NativeStringHolder* c)
     {
         TIP_MAP_VALUE* valuePtr = (TIP_MAP_VALUE*)&((byte*)c)[8];
         axj((LockedBuffer*)&((byte*)valuePtr)[16]);
@@ -269,7 +269,7 @@ internal static partial class Module1
         TIP_MAP_VALUE* valuePtr = (TIP_MAP_VALUE*)&((byte*)keyPtr)[8];
         axj((LockedBuffer*)&((byte*)valuePtr)[16]);
     }
-    internal static unsafe TIP_MAP_KEY* GetKeyPointer(std.dz* _Val)
+    internal static unsafe TIP_MAP_KEY* GetKeyPointer(std.NativeStringHolder* _Val)
     {
         return (TIP_MAP_KEY*)_Val;
     }
@@ -451,7 +451,7 @@ internal static partial class Module1
     internal static unsafe std.ei.iterator* BeginIterator(std.ei* c, std.ei.iterator* e)
     {
         std.ek._Node* nodePtr = *(std.ek._Node**)((byte*)c + 24);
-        bbd((std.el*)e);
+        ClearIteratorAux((std._Iterator_base_aux*)e);
         *(std.ek._Node**)((byte*)e + 4) = nodePtr;
         *(int*)e = *(int*)c;
         return e;

@@ -735,7 +735,7 @@ internal unsafe partial class Module1
     /// The tip value starts at offset 8 of the entry. Its locked buffer is at 0x10 inside that
     /// value.
     /// </summary>
-    internal static void ReleaseTipEntry(NativeStringHolder* self)
+    internal static void ReleaseTipEntry(std.NativeStringHolder* self)
     {
         TIP_MAP_VALUE* value;
         value = (TIP_MAP_VALUE*)((long)self + 0x8L);

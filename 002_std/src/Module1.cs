@@ -463,7 +463,7 @@ internal partial class Module1
 		// The node stored at offset 20 of the list is placed in the iterator, and the container
 		// pointer goes into the iterator's first slot.
 		std.PointerListValue._Node* node = (std.PointerListValue._Node*)(*(int*)((IntPtr)c + 20));
-		ResetListIteratorBase((std.ListIteratorBase*)e);
+		ClearIteratorAux((std._Iterator_base_aux*)e);
 		*(int*)((IntPtr)e + 4) = (int)node;
 		*(int*)e = *(int*)c;
 
@@ -472,7 +472,7 @@ internal partial class Module1
 
 	internal unsafe static std.PointerList.Iterator* InitListIterator(std.PointerList.Iterator* c)
 	{
-		ResetListIteratorBase((std.ListIteratorBase*)c);
+		ClearIteratorAux((std._Iterator_base_aux*)c);
 		*(int*)((IntPtr)c + 4) = 0;
 		return c;
 	}
@@ -585,7 +585,7 @@ internal partial class Module1
 	internal unsafe static std.HandleButtonMap.iterator* MakeTreeIterator(std.HandleButtonMap* c, std.HandleButtonMap.iterator* e)
 	{
 		std.HandleButtonMapValue._Node* node = (std.HandleButtonMapValue._Node*)(*(int*)((IntPtr)c + 24));
-		ResetTreeIteratorBase((std.TreeIteratorBase*)e);
+		ClearIteratorAux((std._Iterator_base_aux*)e);
 		*(int*)((IntPtr)e + 4) = (int)node;
 		*(int*)e = *(int*)c;
 
@@ -594,7 +594,7 @@ internal partial class Module1
 
 	internal unsafe static std.HandleButtonMap.iterator* InitTreeIterator(std.HandleButtonMap.iterator* c)
 	{
-		ResetTreeIteratorBase((std.TreeIteratorBase*)c);
+		ClearIteratorAux((std._Iterator_base_aux*)c);
 		*(int*)((IntPtr)c + 4) = 0;
 		return c;
 	}
@@ -707,8 +707,9 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void delete(void* c, void* e)
+	internal unsafe static void delete(void* c)
 	{
+		FreeBlock(c);
 	}
 
 	internal unsafe static AdMenuBar* AssignMenuBar(AdMenuBar* c, AdMenuBar* e)
