@@ -64,8 +64,8 @@ internal static partial class Module1
         // instead of being applied.
         if (handle.Target == null)
         {
-            *(void**)&((byte*)c)[80] = @new(1);
-            *(bool*)*(void**)&((byte*)c)[80] = value;
+            *(int*)&((byte*)c)[80] = (int)@new(1);
+            *(bool*)(*(int*)&((byte*)c)[80]) = value;
             return;
         }
         else
@@ -450,9 +450,9 @@ internal static partial class Module1
     }
     internal static unsafe std.ei.iterator* BeginIterator(std.ei* c, std.ei.iterator* e)
     {
-        std.ek._Node* nodePtr = *(std.ek._Node**)((byte*)c + 24);
+        std.ek._Node* nodePtr = (std.ek._Node*)(*(int*)((byte*)c + 24));
         ClearIteratorAux((std._Iterator_base_aux*)e);
-        *(std.ek._Node**)((byte*)e + 4) = nodePtr;
+        *(int*)((byte*)e + 4) = (int)nodePtr;
         *(int*)e = *(int*)c;
         return e;
     }
@@ -554,7 +554,7 @@ internal static partial class Module1
         }
         else
         {
-            dialog = *(AdImpTaskDialog**)c;
+            dialog = (AdImpTaskDialog*)(*(int*)c);
             // Runs the teardown before the memory is freed and the slot cleared.
             amh(dialog);
             delete(dialog);
@@ -564,7 +564,7 @@ internal static partial class Module1
     }
     internal static unsafe int LoadXamlWithKeyValues(AdTaskDialog* c, char* pszXamlFile, char* pszDictKey, TASKDIALOG_KEYVALUE* pKeyValues, int nKeyValues)
     {
-        return (int)amj(*(AdImpTaskDialog**)c, pszXamlFile, pszDictKey, pKeyValues, nKeyValues);
+        return (int)amj((AdImpTaskDialog*)(*(int*)c), pszXamlFile, pszDictKey, pKeyValues, nKeyValues);
     }
     internal static unsafe void EnableButton2(AdActiveTaskDialog* c, int buttonId, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool enable)
     {
@@ -586,7 +586,7 @@ internal static partial class Module1
     }
     internal static unsafe int SetCaption(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         // Text setters clone the string into the dialog, so the caller's buffer may be released
         // afterwards. The return value is always 1.
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[68]);
@@ -594,25 +594,25 @@ internal static partial class Module1
     }
     internal static unsafe int SetVerificationText(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[84]);
         return (int)(1);
     }
     internal static unsafe int SetFooterText(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[72]);
         return (int)(1);
     }
     internal static unsafe int SetExpandedText(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[76]);
         return (int)(1);
     }
     internal static unsafe int SetButtons(AdTaskDialog* c, _TASKDIALOG_BUTTON* pButtons, int nButtons)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         // The button array is cloned before the count is stored at offset 52, so the count never
         // describes an array that has not been copied yet.
         CloneButtons(dialog, pButtons, (_TASKDIALOG_BUTTON**)&((byte*)dialog)[56], nButtons);
@@ -621,7 +621,7 @@ internal static partial class Module1
     }
     internal static unsafe int SetIconByName(AdTaskDialog* c, char* val, HINSTANCE__* hInstance)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         ((uint*)dialog)[7] = (uint)val;
         // A null instance keeps the previously set one. The main icon and the footer icon share
         // this instance slot, so the last non-null value wins for both.
@@ -633,7 +633,7 @@ internal static partial class Module1
     }
     internal static unsafe int SetFooterIconByName(AdTaskDialog* c, char* val, HINSTANCE__* hInstance)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         ((uint*)dialog)[20] = (uint)val;
         if (hInstance != null)
         {
@@ -643,7 +643,7 @@ internal static partial class Module1
     }
     internal static unsafe int SetWindowTitle(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[24]);
         return (int)(1);
     }
@@ -653,33 +653,33 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe int ShowAndGetResult(AdTaskDialog* c, WindowHandleNative* hParent, bool* bVerificationFlagChecked, int* nRadioButtonResult)
     {
-        return (int)amm(*(AdImpTaskDialog**)c, hParent, bVerificationFlagChecked, nRadioButtonResult);
+        return (int)amm((AdImpTaskDialog*)(*(int*)c), hParent, bVerificationFlagChecked, nRadioButtonResult);
     }
     internal static unsafe char* GetResultText(AdTaskDialog* c)
     {
-        return ams(*(AdImpTaskDialog**)c);
+        return ams((AdImpTaskDialog*)(*(int*)c));
     }
     internal static unsafe int SetMainInstruction2(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[32]);
         return (int)(1);
     }
     internal static unsafe int SetRadioButtonText(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[36]);
         return (int)(1);
     }
     internal static unsafe int SetExpandedInfo(AdTaskDialog* c, char* pszVal)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[64]);
         return (int)(1);
     }
     internal static unsafe int SetRadioButtons(AdTaskDialog* c, _TASKDIALOG_BUTTON* pButtons, int nButtons)
     {
-        AdImpTaskDialog* dialog = *(AdImpTaskDialog**)c;
+        AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         // The radio-button array goes to offset 44 and its count to offset 40, kept separate from
         // the push buttons.
         CloneButtons(dialog, pButtons, (_TASKDIALOG_BUTTON**)&((byte*)dialog)[44], nButtons);
@@ -726,7 +726,7 @@ internal static partial class Module1
         }
         else
         {
-            dialog = *(AdImpActiveTaskDialog**)c;
+            dialog = (AdImpActiveTaskDialog*)(*(int*)c);
             handlePtr = (ActiveDialogHandle*)&((byte*)dialog)[8];
             // The managed dialog handle is freed and zeroed before the native memory is deleted.
             // Doing it in the other order would leak the handle.
@@ -741,12 +741,12 @@ internal static partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasContent(AdActiveTaskDialog* c, char* content)
     {
-        return SetContentText2(*(AdImpActiveTaskDialog**)c, content);
+        return SetContentText2((AdImpActiveTaskDialog*)(*(int*)c), content);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasMainInstruction(AdActiveTaskDialog* c, char* mainInstruction)
     {
-        return SetMainInstruction3(*(AdImpActiveTaskDialog**)c, mainInstruction);
+        return SetMainInstruction3((AdImpActiveTaskDialog*)(*(int*)c), mainInstruction);
     }
     internal static unsafe void ClickVerification2(AdActiveTaskDialog* c, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool checkedState, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool setKeyboardFocusToCheckBox)
     {
@@ -801,7 +801,7 @@ internal static partial class Module1
     {
         AdImpHideableDialogSettingsDictionary* dictionary;
         Autodesk.Internal.Windows.HideableDialogSettings settings = null;
-        dictionary = *(AdImpHideableDialogSettingsDictionary**)c;
+        dictionary = (AdImpHideableDialogSettingsDictionary*)(*(int*)c);
         string str = new string(pszId);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)dictionary);
         int result;
@@ -822,7 +822,7 @@ internal static partial class Module1
         byte resultByte1;
         AdImpHideableDialogSettingsDictionary* dictionary;
         Autodesk.Internal.Windows.HideableDialogSettings settings = null;
-        dictionary = *(AdImpHideableDialogSettingsDictionary**)c;
+        dictionary = (AdImpHideableDialogSettingsDictionary*)(*(int*)c);
         string str = new string(pszId);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)dictionary);
         // Only updates ids that are already registered. An unknown id is not added and false is
@@ -842,28 +842,28 @@ internal static partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool StoreValue(AdHideableDialogSettingsDictionary* c, char* pszId, char* pszValue)
     {
-        return SetSettingTitle(*(AdImpHideableDialogSettingsDictionary**)c, pszId, pszValue);
+        return SetSettingTitle((AdImpHideableDialogSettingsDictionary*)(*(int*)c), pszId, pszValue);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool StoreFlag(AdHideableDialogSettingsDictionary* c, char* pszId, char* pszValue)
     {
-        return SetSettingCategory(*(AdImpHideableDialogSettingsDictionary**)c, pszId, pszValue);
+        return SetSettingCategory((AdImpHideableDialogSettingsDictionary*)(*(int*)c), pszId, pszValue);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool StoreOption(AdHideableDialogSettingsDictionary* c, char* pszId, char* pszValue)
     {
-        return SetSettingApplication(*(AdImpHideableDialogSettingsDictionary**)c, pszId, pszValue);
+        return SetSettingApplication((AdImpHideableDialogSettingsDictionary*)(*(int*)c), pszId, pszValue);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool StoreSetting(AdHideableDialogSettingsDictionary* c, char* pszId, char* pszValue)
     {
-        return SetSettingPreview(*(AdImpHideableDialogSettingsDictionary**)c, pszId, pszValue);
+        return SetSettingPreview((AdImpHideableDialogSettingsDictionary*)(*(int*)c), pszId, pszValue);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ContainsDialogId(AdHideableDialogSettingsDictionary* c, char* pszId)
     {
         AdImpHideableDialogSettingsDictionary* dictionary;
-        dictionary = *(AdImpHideableDialogSettingsDictionary**)c;
+        dictionary = (AdImpHideableDialogSettingsDictionary*)(*(int*)c);
         string str = new string(pszId);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)dictionary);
         // Ids are compared using the dictionary's default string comparer, which is
@@ -873,6 +873,6 @@ internal static partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool RegisterHideableDialog(AdHideableDialogSettingsDictionary* c, char* pszId, char* pszTitle, char* pszCategory, char* pszAppName, char* pszPreview)
     {
-        return AddHideableDialogSettings(*(AdImpHideableDialogSettingsDictionary**)c, pszId, pszTitle, pszCategory, pszAppName, pszPreview);
+        return AddHideableDialogSettings((AdImpHideableDialogSettingsDictionary*)(*(int*)c), pszId, pszTitle, pszCategory, pszAppName, pszPreview);
     }
 }

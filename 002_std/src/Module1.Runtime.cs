@@ -475,11 +475,16 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static AdApplicationFrameHostImp* ConstructFrameHostImp(AdApplicationFrameHostImp* imp, WindowHandleNative* hParent)
 	{
-		object source = hParent == null ? null : HwndSource.FromHwnd(new IntPtr(hParent));
-		*(int*)((byte*)imp + 4) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(source));
+		*(int*)((byte*)imp + 4) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(hParent == null ? null : FrameSource(hParent)));
 		*(int*)((byte*)imp + 8) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(new Autodesk.Windows.ToolBars.QuickAccessToolBarSource()));
 		*(bool*)((byte*)imp + 28) = false;
 		return imp;
+	}
+
+	// Kept apart, so that a frame host without a window is made where WPF cannot run.
+	private unsafe static object FrameSource(WindowHandleNative* hParent)
+	{
+		return HwndSource.FromHwnd(new IntPtr(hParent));
 	}
 
 	internal unsafe static void DestroyFrameHostImp(AdApplicationFrameHostImp* imp)
