@@ -72,10 +72,10 @@ namespace REX.ImportExport.Steel
             if (ExtensionRef != null)
                 ExtensionRef.OnRun();
 
-            if (SteelExtensionProduct != null && SteelExtensionProduct.Host != null)
+            if (!IsClosed && SteelExtensionProduct != null && SteelExtensionProduct.Host != null)
             {
-                // Stamps the host with fresh product data on every run, through the same
-                // swap-and-restore as SaveToHost.
+                // Stamps the host with fresh product data on every run that was not closed,
+                // through the same swap-and-restore as SaveToHost.
                 SaveToHost(SteelExtensionProduct.Host, SteelExtensionProduct.CreateNewDataSerializable());
             }
 

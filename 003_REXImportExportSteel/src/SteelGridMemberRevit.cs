@@ -1,6 +1,7 @@
 using Autodesk.Revit.DB;
 using REX.Common.Geometry;
 using System;
+using System.Linq;
 
 namespace REX.ImportExport.Steel
 {
@@ -35,6 +36,11 @@ namespace REX.ImportExport.Steel
             // import grid element
             SteelGridMember m = mem as SteelGridMember;
 
+            // Revit requires grid names to be unique in the document, so a label that already
+            // names a grid makes no new grid.
+            if (new FilteredElementCollector(Document).OfClass(typeof(Grid)).ToElements().Any(e => e.Name == m.Label))
+                return null;
+
             // Unlike frame members, grid coordinates are passed to Revit without unit conversion.
             XYZ start_point = new XYZ(m.StartPoint.x, m.StartPoint.y, m.StartPoint.z);
             XYZ end_point = new XYZ(m.EndPoint.x, m.EndPoint.y, m.EndPoint.z);
@@ -45,8 +51,6 @@ namespace REX.ImportExport.Steel
             // built.
             Autodesk.Revit.DB.Grid g = Document.Create.NewGrid(gridline);
 
-            // Revit requires grid names to be unique in the document, so a duplicate label fails
-            // here after the grid was created.
             g.Name = m.Label;
 
             return g;

@@ -120,7 +120,7 @@ namespace Autodesk.Revit.DB
         /// <summary>Extension data kept on the element, by schema name (see the framework's host data store).</summary>
         public IDictionary<string, byte[]> ExtensibleData { get; } = new Dictionary<string, byte[]>();
 
-        protected void AddParameter(string name, BuiltInParameter id, StorageType storage, BuiltInParameterGroup group = BuiltInParameterGroup.INVALID)
+        public void AddParameter(string name, BuiltInParameter id, StorageType storage, BuiltInParameterGroup group = BuiltInParameterGroup.INVALID)
         {
             Parameters.Add(new Parameter(name, id, storage, group));
         }

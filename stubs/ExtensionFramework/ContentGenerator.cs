@@ -128,7 +128,13 @@ namespace REX.ContentGenerator.Converters
                 BuiltInCategory category = section.ElementType == EElementType.Column ? BuiltInCategory.OST_StructuralColumns : BuiltInCategory.OST_StructuralFraming;
                 FamilySymbol symbol = new FilteredElementCollector(Document).OfClass(typeof(FamilySymbol)).OfCategory(category)
                     .ToElements().OfType<FamilySymbol>().FirstOrDefault(s => s.Name == section.Parameters.NAME);
-                return symbol ?? Document.Add(new FamilySymbol(category, section.Parameters.DBName, section.Parameters.NAME));
+                if (symbol != null)
+                    return symbol;
+                // A section type carries "vpz", half its height, in the host's length unit (feet).
+                symbol = Document.Add(new FamilySymbol(category, section.Parameters.DBName, section.Parameters.NAME));
+                symbol.AddParameter("vpz", BuiltInParameter.INVALID, StorageType.Double);
+                symbol.get_Parameter("vpz").Set(section.Parameters.DIM1 / 2 / 0.3048);
+                return symbol;
             }
             return null;
         }

@@ -32,8 +32,8 @@ namespace Sdnf.Tests
             }
         }
 
-        /// <summary>Answers the next message box with OK, as a user confirming it.</summary>
-        private static void ConfirmNextMessageBox()
+        /// <summary>Answers the next message box with OK, as a user confirming it, or with the answer given.</summary>
+        private static void ConfirmNextMessageBox(DialogResult answer = DialogResult.OK)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -41,12 +41,12 @@ namespace Sdnf.Tests
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
                 if (box == null) return;
                 timer.Dispose();
-                box.DialogResult = DialogResult.OK;
+                box.DialogResult = answer;
             };
             timer.Start();
         }
 
-        private SdnfExtension Import(string file, List<string> shown = null)
+        private SdnfExtension Import(string file, List<string> shown = null, bool run = true)
         {
             var application = new REXApplication(REXInterfaceType.Revit, new ExternalCommandData(new UIApplication(ui)));
             var extension = (SdnfExtension)REXFramework.Create(typeof(SdnfExtension), application);
@@ -58,7 +58,7 @@ namespace Sdnf.Tests
                 shown?.AddRange(All<TextBox>(form).Select(t => t.Text).Concat(All<CheckBox>(form).Where(c => c.Enabled).Select(c => c.Text)));
                 return DialogResult.OK;
             });
-            Assert.True(ran);
+            Assert.Equal(run, ran);
             return extension;
         }
 
@@ -90,6 +90,8 @@ namespace Sdnf.Tests
             Assert.True(beam.Location.Curve.GetEndPoint(1).IsAlmostEqualTo(new XYZ(6 / Feet, 0, 3 / Feet)));
             Assert.IsType<Arc>(curved.Location.Curve);
 
+            // B1 starts 0.1 m above its line: the offset plus half the IPE 200's height, in feet.
+            Assert.Equal(0.2 / Feet, beam.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_END).AsDouble(), 9);
             Assert.Equal(1, Int(beam, BuiltInParameter.STRUCTURAL_START_RELEASE_TYPE));   // pinned
             Assert.Equal(0, Int(column, BuiltInParameter.STRUCTURAL_BOTTOM_RELEASE_TYPE)); // fixed
             Assert.Equal(3, Int(brace, BuiltInParameter.STRUCTURAL_START_RELEASE_TYPE));   // user defined
@@ -123,6 +125,30 @@ namespace Sdnf.Tests
             var second = Doc.Elements.Where(e => e is FamilyInstance || e is Grid).Select(e => e.Id).ToList();
             Assert.Equal(6, second.Count);
             Assert.Empty(first.Intersect(second));
+        }
+
+        [Fact]
+        public void CancellingTheWarningKeepsTheDocumentAndTheStoredRecord()
+        {
+            SdnfExtension extension = Import("shelter.sdnf");
+            var first = Doc.Elements.Select(e => e.Id).ToList();
+            var stored = ((SdnfDataSerializable)extension.LoadFromHost(Doc.ProjectInformation)).SteelFrameMembers.Select(m => m.ElementId).ToList();
+
+            ui.Selection.Elements.Insert(Doc.get_Element(first.Last()));
+            ConfirmNextMessageBox(DialogResult.Cancel);
+            Import("members-v2.sdnf", run: false);
+
+            Assert.Equal(first, Doc.Elements.Select(e => e.Id));
+            Assert.Equal(stored, ((SdnfDataSerializable)extension.LoadFromHost(Doc.ProjectInformation)).SteelFrameMembers.Select(m => m.ElementId));
+        }
+
+        [Fact]
+        public void ImportingAgainWithoutSelectionLeavesOneGridPerLabel()
+        {
+            Import("shelter.sdnf");
+            Import("shelter.sdnf");
+
+            Assert.Equal(new[] { "A", "1" }, Doc.Elements.OfType<Grid>().Select(g => g.Name));
         }
 
         [Fact]
