@@ -89,19 +89,21 @@ namespace E4Robot.Tests
             string shownBars = null;
             string result = Modify("=ROS_GET_BAR_EFFORT(\"EFFORT_VALUE\",\"4\",0.5,\"X_SEC_REL\",\"2\",\"MAX\",\"FX\",\"3\",\"21\")", wizard =>
             {
-                shownBars = Find<TextBox>(wizard, "maskedTextBoxBarsNumbers").Text;
+                TextBox bars = Find<TextBox>(wizard, "maskedTextBoxBarsNumbers");
+                shownBars = bars.Text;
+                bars.Text += ";14";
                 Find<ComboBox>(wizard, "comboBoxForce").Text = "MZ";
                 Ok(wizard);
             });
 
             Assert.Equal("\"4\"", shownBars);
-            Assert.Equal("=ROS_GET_BAR_EFFORT(\"EFFORT_VALUE\",\"4\",0.5,\"X_SEC_REL\",\"2\",\"MAX\",\"MZ\",\"3\",\"21\")", result);
+            Assert.Equal("=ROS_GET_BAR_EFFORT(\"EFFORT_VALUE\",\"4,14\",0.5,\"X_SEC_REL\",\"2\",\"MAX\",\"MZ\",\"3\",\"21\")", result);
         }
 
         [Fact]
         public void UnchangedFormulaIsWrittenBackAsItWas()
         {
-            string formula = "=ROS_GET_BAR_EFFORT(\"BAR_NUMBER\",\"SELECTION_ALL\",0,\"X_SEC_ABS\",\"1,3\",\"MIN\",\"FY\",\"SELECTION_ALL\",\"11\")";
+            string formula = "=1+ROS_GET_BAR_EFFORT(\"BAR_NUMBER\",\"SELECTION_ALL\",0,\"X_SEC_ABS\",\"1,3\",\"MIN\",\"FY\",\"SELECTION_ALL\",\"11\")";
 
             Assert.Equal(formula, Modify(formula, Ok));
         }
@@ -135,6 +137,23 @@ namespace E4Robot.Tests
 
             Assert.Null(manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA"));
             Assert.Equal("=ROS_GET_NODE_DISPLACEMENT(\"1\")", Active.Formula);
+        }
+
+        [Fact]
+        public void ModifyOnACellWithoutARosFormulaSaysSoAndLeavesIt()
+        {
+            object shown = null;
+            Active.Formula = "12";
+            When("MessageBoxForm", box =>
+            {
+                shown = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                box.DialogResult = DialogResult.OK;
+            });
+
+            manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA");
+
+            Assert.Equal("No ROS_ formula was found in the active cell.", shown);
+            Assert.Equal("12", Active.Formula);
         }
 
         [Fact]

@@ -878,25 +878,22 @@ namespace JALVANO.AESOP4Robot
 			else if (Command == "MODIFY_ROBOT_FORMULA")
 			{
                 string cellContent = ExcelIA.ReadActiveCell();
-                if (null != cellContent)
+                // Is there a ROS formula in this cell ?
+                Regex regexROS = new Regex("=.*ROS_");
+                // The pattern needs an '=' somewhere before the first "ROS_". The command text
+                // runs from "ROS_" to the first ")" after it, inclusive.
+                if (null != cellContent && regexROS.IsMatch(cellContent))
                 {
-                    // Is there a ROS formula in this cell ?
-                    Regex regexROS = new Regex("=.*ROS_");
-                    // The pattern needs an '=' somewhere before the first "ROS_". The command text
-                    // runs from "ROS_" to the first ")" after it, inclusive.
-                    if (regexROS.IsMatch(cellContent))
-                    {
-                        // NB: can be BEAM or SLAB
-                        int commandIndex = cellContent.IndexOf("ROS_");
-                        int macroEndIndex = cellContent.IndexOf(")", commandIndex);
-                        string fullCommand = cellContent.Substring(commandIndex, macroEndIndex - commandIndex + 1);
+                    // NB: can be BEAM or SLAB
+                    int commandIndex = cellContent.IndexOf("ROS_");
+                    int macroEndIndex = cellContent.IndexOf(")", commandIndex);
+                    string fullCommand = cellContent.Substring(commandIndex, macroEndIndex - commandIndex + 1);
 
-                        string wizardCode = WizardsUtils.ParseCmd(fullCommand);
-                        IWizard wizard = WizardsFactory.CreateWizard(wizardCode);
-                        // The wizard gets the whole cell text, not only the extracted command.
-                        wizard.SetDefaults(cellContent);
-                        wizard.Show(((IntPtr)(m_Data.MainWindow)));
-                    }
+                    string wizardCode = WizardsUtils.ParseCmd(fullCommand);
+                    IWizard wizard = WizardsFactory.CreateWizard(wizardCode);
+                    // The wizard gets the whole cell text, not only the extracted command.
+                    wizard.SetDefaults(cellContent);
+                    wizard.Show(((IntPtr)(m_Data.MainWindow)));
                 }
                 else
                 {

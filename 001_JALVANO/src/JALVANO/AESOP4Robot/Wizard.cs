@@ -70,16 +70,15 @@ namespace JALVANO.AESOP4Robot
 
         /// <summary>
         /// Quotes a value for the formula, as the wizards read it back: the "all" text becomes
-        /// "SELECTION_ALL", a value already quoted and a cell address stay as they are.
+        /// "SELECTION_ALL", a cell address stays as it is, any other value becomes one quoted text
+        /// whatever quotes it held.
         /// </summary>
         protected void QuotMe(ref string value)
         {
             if (value == Texts.strAll)
                 value = "\"SELECTION_ALL\"";
-            else if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\""))
-                return;
             else if (!Regex.IsMatch(value, @"^\$?[A-Za-z]{1,3}\$?[0-9]+$"))
-                value = "\"" + value + "\"";
+                value = "\"" + value.Replace("\"", "") + "\"";
         }
 
         /// <summary>Asks the host to let the user pick a range; its address fills <paramref name="target"/>.</summary>

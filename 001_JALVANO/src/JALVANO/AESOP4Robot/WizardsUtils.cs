@@ -71,19 +71,19 @@ namespace JALVANO.AESOP4Robot
 
         /// <summary>
         /// Replaces the first "ROS_...)" call in basecmd with cmd: "=SUM(ROS_A(1))" becomes "SUM("
-        /// + cmd + ")". An empty basecmd, or a call that ends the string, yields cmd alone.
+        /// + cmd + ")" and "=1+ROS_A(1)" becomes "1+" + cmd. An empty basecmd yields cmd alone.
         /// </summary>
         public static string EmbeedCmd(string basecmd, string cmd)
         {
             if (basecmd.Length > 0)
             {
-                // The first character is dropped and never put back.
+                // The leading "=" is dropped; WriteActiveCell puts it back.
                 basecmd = basecmd.Remove(0, 1);
                 int indexBegin = basecmd.IndexOf("ROS_");
                 int indexEnd = basecmd.IndexOf(")", indexBegin);
                 basecmd = basecmd.Remove(indexBegin, indexEnd - indexBegin + 1);
-                //按照预定的固定命令格式，需要足够的空间存储新的命令
-                if (basecmd.Length > indexBegin)
+                // The text before the call is kept, also when the call ends the formula.
+                if (basecmd.Length >= indexBegin)
                     basecmd = basecmd.Insert(indexBegin, cmd);
                 else
                     basecmd = cmd;
