@@ -264,6 +264,7 @@ internal partial class Module1
 		Marshal.FreeHGlobal(new IntPtr(begin));
 		begin = null;
 		end = null;
+		DecrementLockCount();
 	}
 
 	internal unsafe static void _app_exit_callback()
@@ -299,9 +300,8 @@ internal partial class Module1
 	internal unsafe static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* c)
 	{
 		ProgressStateC = CrtImplementationDetails.Progress.State.Started;
-		SetHandleMessage((NativeHandle*)c, "The C++ module failed to load during native initialization.\n");
 		if (CanRunInitializers())
-			InitializeDefaultDomain();
+			ReportDefaultDomainLoadFailure(c);
 		SetHandleMessage((NativeHandle*)c, "The C++ module failed to load during appdomain initialization.\n");
 		_initatexit_app_domain();
 		RegisterUnloadEvents(c);
@@ -334,7 +334,11 @@ internal partial class Module1
 	internal unsafe static void CreateToolTip(AdImpToolTip* c)
 	{
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)((byte*)c + 24));
-		handle.Target = new Autodesk.Internal.Windows.ToolTip();
+		var tip = new Autodesk.Internal.Windows.ToolTip();
+		// A help flag set while there was no tooltip waits in the one-byte block at +80.
+		if (*(int*)((byte*)c + 80) != 0)
+			tip.IsHelpEnabled = *(bool*)(*(int*)((byte*)c + 80));
+		handle.Target = tip;
 	}
 
 	internal unsafe static void SetToolTipContent(AdImpToolTip* c, char* text)
@@ -393,13 +397,24 @@ internal partial class Module1
 	[DllImport("comctl32.dll")]
 	private unsafe static extern int TaskDialogIndirect(void* config, int* button, int* radioButton, int* verificationChecked);
 
-	/// <summary>Shows the dialog modally over hParent; the id of the chosen button.</summary>
+	private unsafe delegate int TaskDialogCallback(WindowHandleNative* hwnd, uint msg, uint wParam, int lParam, int lpRefData);
+
+	// Kept alive for as long as Windows may call back through its function pointer.
+	private unsafe static readonly TaskDialogCallback taskDialogCallbackVista = TaskDialogCallbackVista;
+
+	/// <summary>
+	/// Shows the dialog modally over hParent, calling back TaskDialogCallbackVista with the dialog
+	/// (config +84 and +88, at +88 and +92 of the block); the chosen button is kept at +100, past
+	/// the config, and returned.
+	/// </summary>
 	internal unsafe static int amm(AdImpTaskDialog* dialog, WindowHandleNative* hParent, bool* verificationChecked, int* radioButtonResult)
 	{
 		int button = 0, radio = 0, verification = 0;
 		*(int*)((byte*)dialog + 8) = (int)hParent;
+		*(int*)((byte*)dialog + 88) = (int)Marshal.GetFunctionPointerForDelegate(taskDialogCallbackVista);
+		*(int*)((byte*)dialog + 92) = (int)dialog;
 		TaskDialogIndirect((byte*)dialog + 4, &button, &radio, &verification);
-		*(int*)((byte*)dialog + 88) = button;
+		*(int*)((byte*)dialog + 100) = button;
 		if (verificationChecked != null)
 			*verificationChecked = verification != 0;
 		if (radioButtonResult != null)
@@ -410,7 +425,7 @@ internal partial class Module1
 	/// <summary>The text of the button the dialog was closed with, or null.</summary>
 	internal unsafe static char* ams(AdImpTaskDialog* dialog)
 	{
-		int button = *(int*)((byte*)dialog + 88);
+		int button = *(int*)((byte*)dialog + 100);
 		foreach (int offset in new[] { 56, 44 })
 		{
 			_TASKDIALOG_BUTTON* buttons = (_TASKDIALOG_BUTTON*)(*(int*)((byte*)dialog + offset));

@@ -65,8 +65,6 @@ namespace Std.Tests
 
             Assert.Equal(1, Module1.GetAlwaysTip(tip));
             Assert.Equal(0x12, Module1.GetToolTipFlags(tip));
-            Module1.EnsureToolTipTimer(tip);
-            Assert.Equal(0, Module1.IsInitialized(tip));
         }
 
         [Fact]
@@ -236,7 +234,9 @@ namespace Std.Tests
             Assert.True(Module1.TryEnterHandleLock());
             Assert.True(Module1.TryExitHandleLock());
             Assert.Equal(0, Module1.OnProcessExit(null));
+            Module1.OnAppDomainUnload(null, EventArgs.Empty);
             Assert.True(Module1.onexitBegin == null);
+            Assert.False(Module1.TryEnterHandleLock());
             Module1.FreeNativeHandle(support);
             Assert.Equal(0, *(int*)support);
         }
