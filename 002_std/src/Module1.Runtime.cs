@@ -336,8 +336,9 @@ internal partial class Module1
 		GCHandle handle = (GCHandle)new IntPtr(*(int*)((byte*)c + 24));
 		var tip = new Autodesk.Internal.Windows.ToolTip();
 		// A help flag set while there was no tooltip waits in the one-byte block at +80.
-		if (*(int*)((byte*)c + 80) != 0)
-			tip.IsHelpEnabled = *(bool*)(*(int*)((byte*)c + 80));
+		bool* pending = (bool*)(*(int*)((byte*)c + 80));
+		if (pending != null)
+			tip.IsHelpEnabled = *pending;
 		handle.Target = tip;
 	}
 

@@ -130,10 +130,10 @@ namespace REX.ContentGenerator.Converters
                     .ToElements().OfType<FamilySymbol>().FirstOrDefault(s => s.Name == section.Parameters.NAME);
                 if (symbol != null)
                     return symbol;
-                // A section type carries "vpz", half its height, in the host's length unit (feet).
+                // A section type carries "vpz", half its height, in the host's length unit.
                 symbol = Document.Add(new FamilySymbol(category, section.Parameters.DBName, section.Parameters.NAME));
                 symbol.AddParameter("vpz", BuiltInParameter.INVALID, StorageType.Double);
-                symbol.get_Parameter("vpz").Set(section.Parameters.DIM1 / 2 / 0.3048);
+                symbol.get_Parameter("vpz").Set(new REXUnits().Interface(section.Parameters.DIM1 / 2, REXUnits.EnumUnits.length, REXInterfaceType.Revit));
                 return symbol;
             }
             return null;
