@@ -142,17 +142,17 @@ namespace E4Robot.Tests
         [Fact]
         public void ModifyOnACellWithoutARosFormulaSaysSoAndLeavesIt()
         {
-            object shown = null;
+            // The host prints each message box it answers, whichever of its timers answers it.
+            var printed = new System.IO.StringWriter();
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(printed);
+            AddinManager.AcknowledgeMessageBoxes();
             Active.Formula = "12";
-            When("MessageBoxForm", box =>
-            {
-                shown = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
-                box.DialogResult = DialogResult.OK;
-            });
 
-            manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA");
+            try { manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA"); }
+            finally { Console.SetOut(console); }
 
-            Assert.Equal("No ROS_ formula was found in the active cell.", shown);
+            Assert.Contains("JALVANO for Robot: No ROS_ formula was found in the active cell.", printed.ToString());
             Assert.Equal("12", Active.Formula);
         }
 
