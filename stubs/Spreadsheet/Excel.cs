@@ -1,8 +1,9 @@
 // Stand-in for the spreadsheet program's interop types (Microsoft.Office.Interop.Excel): an
 // in-memory workbook whose sheets hold cells with a formula and a value, an active cell, a used
 // range, Find/FindNext over formulas, sheet protection and cell lock, the cursor, and calculation
-// on/off. Formulas are not evaluated here: a cell's value is what was entered, or what a
-// recalculation left (nothing for a formula of the native add-in).
+// on/off; a formula over the program's length limit is refused. Formulas are not evaluated here:
+// a cell's value is what was entered, or what a recalculation left (nothing for a formula of the
+// native add-in).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -161,6 +162,9 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void Enter(int row, int column, string text, object value = null)
         {
+            // As the spreadsheet program does, a formula longer than 8,192 characters is refused.
+            if (text != null && text.StartsWith("=") && text.Length > 8192)
+                throw new System.Runtime.InteropServices.COMException("The formula is too long.");
             Cell c = CellAt(row, column, true);
             if (text != null && text.StartsWith("="))
             {

@@ -131,12 +131,31 @@ namespace E4Robot.Tests
         }
 
         [Fact]
-        public void FormulaWithoutWizardGivesNoReplyAndStaysAsItIs()
+        public void FormulaWithoutWizardOpensNothingAndStaysAsItIs()
         {
             Active.Formula = "=ROS_GET_NODE_DISPLACEMENT(\"1\")";
 
-            Assert.Null(manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA"));
+            Assert.NotNull(manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA"));
             Assert.Equal("=ROS_GET_NODE_DISPLACEMENT(\"1\")", Active.Formula);
+        }
+
+        [Fact]
+        public void FormulaTheSpreadsheetRefusesIsShownAndTheCallersCultureComesBack()
+        {
+            var printed = new System.IO.StringWriter();
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(printed);
+            AddinManager.AcknowledgeMessageBoxes();
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            string formula = "=ROS_GET_BAR_EFFORT(\"EFFORT_VALUE\",\"1\",0,\"X_SEC_ABS\",\"1\",\"MAX\",\"FX\",\"1\",\"21\")";
+
+            string result;
+            try { result = Modify(formula, wizard => { Find<TextBox>(wizard, "maskedTextBoxBarsNumbers").Text = string.Join(",", Enumerable.Range(1, 2000)); Ok(wizard); }); }
+            finally { Console.SetOut(console); }
+
+            Assert.Contains("The formula is too long.", printed.ToString());
+            Assert.Equal("fr-FR", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
+            Assert.Equal(formula, result);
         }
 
         [Fact]

@@ -118,10 +118,11 @@ namespace Win32
                                 Marshal.WriteInt32(e.lParam, Marshal.OffsetOf(typeof(User32.MSG), "lParam").ToInt32(), 0);
                             }
                         }
-                        else
+                        else if (uiMessageType == 0x0100) // WM_KEYDOWN
                         {
-                            // Among filtered keys, only Escape and Return act; arrow keys are left
-                            // in the message unchanged.
+                            // Among filtered keys, only the key-down of Escape and Return acts (its
+                            // char and key-up carry the same code); arrow keys are left in the
+                            // message unchanged.
                             if (vKey == (int)User32.VirtualKeys.ESCAPE)
                             {
                                 if (this.FormRef != null)

@@ -27,11 +27,11 @@ namespace JALVANO.AESOP4Robot
 		/// <returns>cellule précédente</returns>
 		public static Excel.Range SetActiveCell(Excel.Range cell)
 		{
+			CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 			try
 			{
-				CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 				// Excel calls run under en-US so values and formulas are not parsed in the user
-				// locale; the culture is put back before returning.
+				// locale; the culture is put back before returning, also after a failure.
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");				
@@ -44,7 +44,8 @@ namespace JALVANO.AESOP4Robot
 			}
 			catch(Exception)
 			{
-				// Any failure returns null, and the thread culture is then left as en-US.
+				// Any failure returns null, with the caller's culture back.
+				Thread.CurrentThread.CurrentCulture = o;
 				return null;
 			}
 		}
@@ -55,9 +56,9 @@ namespace JALVANO.AESOP4Robot
 		/// <returns></returns>
 		public static Excel.Range GetActiveCell()
 		{
+			CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 			try
 			{
-				CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");					
@@ -68,6 +69,7 @@ namespace JALVANO.AESOP4Robot
 			}
 			catch(Exception)
 			{
+				Thread.CurrentThread.CurrentCulture = o;
 				return null;
 			}
 		}
@@ -77,12 +79,11 @@ namespace JALVANO.AESOP4Robot
 			Excel.Worksheet ws = (Excel.Worksheet)JALVANO4Robot.Excel.ActiveSheet;
 			Excel.Range t = JALVANO4Robot.Excel.ActiveCell;
 
-			// Only the sheet protection decides; the cell's Locked state is read but does not
-			// change the result.
+			// Only a locked cell of a protected sheet refuses the write.
 			object objProtected = ws.GetType().InvokeMember("ProtectContents", BindingFlags.GetProperty, null, ws, null);
 			object objLocked = t.GetType().InvokeMember("Locked", BindingFlags.GetProperty, null, t, null);
 
-			if((bool)objProtected) return false;
+			if((bool)objProtected && (bool)objLocked) return false;
 
 			return true;			
 		}
@@ -94,9 +95,9 @@ namespace JALVANO.AESOP4Robot
 		/// <param name="cell">Cellule</param>
 		public static void WriteCell(string str, Excel.Range cell)
 		{
+			CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
 			try
 			{
-				CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
 				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 
 				// A protected sheet shows a message and writes nothing, after restoring the
@@ -116,8 +117,12 @@ namespace JALVANO.AESOP4Robot
 
 				Thread.CurrentThread.CurrentCulture = oldCulture;
 			}
-			catch(Exception)
-			{}
+			catch(Exception e)
+			{
+				// A refused write is shown as the protected sheet is, with the caller's culture back.
+				Thread.CurrentThread.CurrentCulture = oldCulture;
+				MessageBox.Show(e.Message);
+			}
 		}
 
 		/// <summary>
@@ -126,9 +131,9 @@ namespace JALVANO.AESOP4Robot
 		/// <param name="str">Valeur</param>
 		public static void WriteActiveCell(string str)
 		{
+			CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 			try
 			{
-				CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
@@ -145,8 +150,11 @@ namespace JALVANO.AESOP4Robot
 
 				Thread.CurrentThread.CurrentCulture = o;
 			}
-			catch(Exception)
-			{}
+			catch(Exception e)
+			{
+				Thread.CurrentThread.CurrentCulture = o;
+				MessageBox.Show(e.Message);
+			}
 		}
 
 		/// <summary>
@@ -154,9 +162,9 @@ namespace JALVANO.AESOP4Robot
 		/// </summary>
 		public static void SetWaitCursor()
 		{
+			CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 			try
 			{
-				CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				Excel.XlMousePointer o2 = JALVANO4Robot.Excel.Cursor;
@@ -168,7 +176,9 @@ namespace JALVANO.AESOP4Robot
 				Thread.CurrentThread.CurrentCulture = o;
 			}
 			catch(Exception)
-			{}
+			{
+				Thread.CurrentThread.CurrentCulture = o;
+			}
 		}
 
 		/// <summary>
@@ -176,9 +186,9 @@ namespace JALVANO.AESOP4Robot
 		/// </summary>
 		public static void RestoreCursor()
 		{
+			CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 			try
 			{
-				CultureInfo o = Thread.CurrentThread.CurrentCulture; 
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				// Before any SetWaitCursor this restores the field's default value.
@@ -186,7 +196,9 @@ namespace JALVANO.AESOP4Robot
 				Thread.CurrentThread.CurrentCulture = o;
 			}
 			catch(Exception)
-			{}
+			{
+				Thread.CurrentThread.CurrentCulture = o;
+			}
 		}
 
 		/// <summary>
@@ -197,9 +209,9 @@ namespace JALVANO.AESOP4Robot
 		{
 			string val="";
 
+			CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;	
 			try
 			{
-				CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;	
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				Excel.Range t = JALVANO4Robot.Excel.ActiveCell;
@@ -212,7 +224,9 @@ namespace JALVANO.AESOP4Robot
 				Thread.CurrentThread.CurrentCulture = oldCulture;
 			}
 			catch(Exception)
-			{}
+			{
+				Thread.CurrentThread.CurrentCulture = oldCulture;
+			}
 			return val;
 		}
 

@@ -391,9 +391,7 @@ namespace JALVANO.AESOP4Robot
 					Object Res2 =JALVANO.GetType().InvokeMember("IsJALVANOSheetProtected",
 							BindingFlags.InvokeMethod, null, JALVANO, new object[] { });
 
-                    // The workbook reference is in ap1 as well as ActiveWorkBook, and each is
-                    // released once.
-                    ReleaseComObject(ap1[0]);
+                    // ap1 holds the same wrapper as ActiveWorkBook, so it is released once.
                     ReleaseComObject(ActiveWorkBook);
 
                     if(((bool)(Res1) == true) && ((bool)(Res2) == false))
@@ -879,9 +877,9 @@ namespace JALVANO.AESOP4Robot
 			{
                 string cellContent = ExcelIA.ReadActiveCell();
                 // Is there a ROS formula in this cell ?
-                Regex regexROS = new Regex("=.*ROS_");
-                // The pattern needs an '=' somewhere before the first "ROS_". The command text
-                // runs from "ROS_" to the first ")" after it, inclusive.
+                Regex regexROS = new Regex("=.*ROS_.*\\)");
+                // The pattern needs an '=' somewhere before "ROS_" and a ")" after it. The command
+                // text runs from the first "ROS_" to the first ")" after it, inclusive.
                 if (null != cellContent && regexROS.IsMatch(cellContent))
                 {
                     // NB: can be BEAM or SLAB
@@ -891,9 +889,13 @@ namespace JALVANO.AESOP4Robot
 
                     string wizardCode = WizardsUtils.ParseCmd(fullCommand);
                     IWizard wizard = WizardsFactory.CreateWizard(wizardCode);
-                    // The wizard gets the whole cell text, not only the extracted command.
-                    wizard.SetDefaults(cellContent);
-                    wizard.Show(((IntPtr)(m_Data.MainWindow)));
+                    // The wizard gets the whole cell text, not only the extracted command. A ROS_
+                    // function without a wizard opens nothing, as in INSERT_ROBOT_FORMULA.
+                    if (null != wizard)
+                    {
+                        wizard.SetDefaults(cellContent);
+                        wizard.Show(((IntPtr)(m_Data.MainWindow)));
+                    }
                 }
                 else
                 {
@@ -958,8 +960,8 @@ namespace JALVANO.AESOP4Robot
 			{
 			    String helpFileName;
 			    // The language is padded to three digits in the help file name. For example, 1
-			    // gives "001", 33 gives "033" and 100 gives "0100".
-			    if (JalvanoLanguage > 100)
+			    // gives "001", 33 gives "033" and 100 gives "100".
+			    if (JalvanoLanguage >= 100)
 				    helpFileName = "" + JalvanoLanguage;
 			    else if (JalvanoLanguage < 10)
 				    helpFileName = "00" + JalvanoLanguage;

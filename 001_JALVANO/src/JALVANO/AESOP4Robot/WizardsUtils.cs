@@ -33,13 +33,13 @@ namespace JALVANO.AESOP4Robot
 
         /// <summary>
         /// Returns the text between the first underscore and the first "(": "ROS_NODE(1,2)" gives
-        /// "NODE". Returns an empty string when there is no "(".
+        /// "NODE". Returns an empty string when there is no "(", or no "_" before it.
         /// </summary>
         public static string ParseCmd(string cmd)
         {
             int indexBegin = cmd.IndexOf("_") + 1;
             int indexEnd = cmd.IndexOf("(");
-            if (indexBegin != -1 && indexEnd != -1)
+            if (indexBegin != 0 && indexEnd >= indexBegin)
             {
                 return cmd.Substring(indexBegin, indexEnd - indexBegin);
             }
@@ -125,7 +125,7 @@ namespace JALVANO.AESOP4Robot
                     }
                     else
                     {
-                        paramStr.Trim();
+                        paramStr = paramStr.Trim();
                         if (paramStr.Substring(0, 1) == "\"" && paramStr.Substring(paramStr.Length - 1, 1) == "\"")
                         {
 
@@ -135,7 +135,7 @@ namespace JALVANO.AESOP4Robot
                     }
                     cmd = cmd.Substring(1);
                 }
-                paramStr.Trim();
+                paramStr = paramStr.Trim();
                 if (paramStr.Length > 0)
                 {
                     if (paramStr.Substring(0, 1) == "\"" && paramStr.Substring(paramStr.Length - 1, 1) == "\"")
@@ -164,7 +164,7 @@ namespace JALVANO.AESOP4Robot
         public static void ShowHelp(int handle, uint help)
         {
             string lanNo;
-            if (JALVANO4Robot.JalvanoLanguage > 100)
+            if (JALVANO4Robot.JalvanoLanguage >= 100)
             {
                 lanNo = "" + JALVANO4Robot.JalvanoLanguage;
             }

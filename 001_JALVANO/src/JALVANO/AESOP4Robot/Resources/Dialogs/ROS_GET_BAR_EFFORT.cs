@@ -471,6 +471,11 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
                 maskedTextBoxBarsNumbers.Text = Texts.strAll;
                 maskedTextBoxCasesNumbers.Text = Texts.strAll;
                 maskedTextBoxSubCases.Text = Texts.strAll;
+                checkBoxBarsGraphicalSelection.Checked = false;
+                checkBoxCasesGraphicalSelection.Checked = false;
+                checkBoxSubcaseGraphicalSelection.Checked = false;
+                checkBoxRangeConstraint.Checked = false;
+                maskedTextBoxDistanceX.Text = "0";
             }
 
             // Initialisation des flags de modif pour les champs maskedtextbox

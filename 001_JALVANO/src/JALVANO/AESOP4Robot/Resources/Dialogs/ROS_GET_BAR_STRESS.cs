@@ -406,6 +406,11 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 				maskedTextBoxBarsNumbers.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
 				maskedTextBoxCasesNumbers.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
 				maskedTextBoxSubCases.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
+				checkBoxBarsGraphicalSelection.Checked = false;
+				checkBoxCasesGraphicalSelection.Checked = false;
+				checkBoxSubcaseGraphicalSelection.Checked = false;
+				checkBoxRangeConstraint.Checked = false;
+				maskedTextBoxDistanceX.Text = "0";
 			}
 			// Parsed values count as user edits, so setControlsState below does not replace them
 			// with the per-mode defaults.
@@ -511,10 +516,11 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 				label8.Visible = true;
 				label9.Visible = true;
 			} else if (comboBoxInfoType.Text == Texts.strBarStressInfoTypeSectionForceValue) {
-				maskedTextBoxSubCases.Visible = true;
+				// The sub case input stays hidden while graphical sub case selection is checked.
+				maskedTextBoxSubCases.Visible = !checkBoxSubcaseGraphicalSelection.Checked;
 				maskedTextBoxDistanceX.Visible = true;
-				labelSubCase.Visible = true;
-				button1.Visible = true;
+				labelSubCase.Visible = !checkBoxSubcaseGraphicalSelection.Checked;
+				button1.Visible = !checkBoxSubcaseGraphicalSelection.Checked;
 				checkBoxSubcaseGraphicalSelection.Visible = true;
 				comboBoxValueType.Visible = false;
 				label4.Visible = false;
