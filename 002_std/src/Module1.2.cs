@@ -470,8 +470,8 @@ internal static partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        // Returns true when the positions differ, not when they match.
-        return *(uint*)((byte*)c + 4) != *(uint*)((byte*)_Right + 4);
+        // Equal when the node pointers at offset 4 match.
+        return *(uint*)((byte*)c + 4) == *(uint*)((byte*)_Right + 4);
     }
     internal static unsafe AdHideableDialogSettingsDictionary* GetHideableDialogSettings()
     {

@@ -213,9 +213,10 @@ namespace Std.Tests
             Module1.BeginIterator(list, first);
             Module1.BeginIterator(list, second);
             Assert.Equal(0x50, *(int*)((byte*)first + 4));
-            Assert.False(Module1.IsEqualConstIterator((std.ei.const_iterator*)first, (std.ei.const_iterator*)second));
+            Assert.True(Module1.IsEqualConstIterator((std.ei.const_iterator*)first, (std.ei.const_iterator*)second));
             Assert.True(Module1.IsEmpty(list));
             *(int*)((byte*)second + 4) = 0x60;
+            Assert.False(Module1.IsEqualConstIterator((std.ei.const_iterator*)first, (std.ei.const_iterator*)second));
             Assert.True(Module1.IteratorNotEquals((NativeIterator*)first, (NativeIterator*)second));
             Assert.Throws<ArgumentException>(() => Module1.IteratorEquals((NativeIterator*)first, (NativeIterator*)Native.Block<NativeIterator>(8)));
         }
