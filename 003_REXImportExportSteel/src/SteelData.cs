@@ -152,8 +152,8 @@ namespace REX.ImportExport.Steel
         {
             UpdateLoadContext(ref formater);
 
-            // rex data serializable
-            DataSerializable = (ISerializable)formater.Deserialize(stream);
+            // rex data serializable; a save without one wrote nothing, and loads as none
+            DataSerializable = stream.Position < stream.Length ? (ISerializable)formater.Deserialize(stream) : null;
 
             return true;
         }

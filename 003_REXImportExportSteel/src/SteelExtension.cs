@@ -123,15 +123,20 @@ namespace REX.ImportExport.Steel
 
             // The Revit parameter layer serializes whatever SteelData.DataSerializable holds, so
             // the argument is swapped in for the save and the previous value is restored
-            // afterwards. An exception during the save leaves the swapped value in place.
+            // afterwards, also when the save throws.
             ISerializable serializable = this.SteelData.DataSerializable;
 
             this.SteelData.DataSerializable = data;
 
-            if (this.ThisContext.Product.Type == REXInterfaceType.Revit)
-                result = this.Revit.Parameters.SaveToHost((Autodesk.Revit.DB.Element)element);
-
-            this.SteelData.DataSerializable = serializable;
+            try
+            {
+                if (this.ThisContext.Product.Type == REXInterfaceType.Revit)
+                    result = this.Revit.Parameters.SaveToHost((Autodesk.Revit.DB.Element)element);
+            }
+            finally
+            {
+                this.SteelData.DataSerializable = serializable;
+            }
 
             return result;
         }

@@ -192,7 +192,7 @@ namespace REX.ImportExport.Steel
                 .FirstOrDefault();
             // With no framing family in the project, the generic beam family is loaded from the
             // common catalog for the running engine's major version. If that file is missing, the
-            // search below still returns null and the Duplicate call throws.
+            // search below still returns null and no profile can be mapped.
             if (genericProfil == null)
             {
                 REXEnvironment env = new REXEnvironment();
@@ -210,6 +210,8 @@ namespace REX.ImportExport.Steel
                 .ToElements()
                 .OfType<FamilySymbol>()
                 .FirstOrDefault();
+                if (genericProfil == null)
+                    return dico;
             }
             List<FamilySymbol> typesTmp = new List<FamilySymbol>();
             FamilySymbol fs;
@@ -307,9 +309,8 @@ namespace REX.ImportExport.Steel
                     }
                     catch  // too long material name
                     {
-                        // If a second name also fails, "unknown name" already exists and this call
-                        // throws as well.
-                        m = generic.Duplicate("unknown name");
+                        // Every rejected name shares the one "unknown name" material.
+                        m = Document.Settings.Materials.Contains("unknown name") ? Document.Settings.Materials["unknown name"] : generic.Duplicate("unknown name");
                     }
                     this.FamilyConverterRevit.ContentMapper.DialogSettings.MaterialSettings.Elements.Add(m);
                 }
@@ -338,8 +339,9 @@ namespace REX.ImportExport.Steel
             REXContext context = this.ThisContext;
             FamilyConverterRevit.ContentMapper.LaunchMapDialog(ref context);
             REXFamilyType map;
-            // The keys come from the material names in the document. When the "unknown name"
-            // fallback was used, the key will not match the input name.
+            // The elements were added one per input name, in order, so each mapping is kept under
+            // its input name, also where the "unknown name" fallback stands for it.
+            int index = 0;
             foreach (Material type in this.FamilyConverterRevit.ContentMapper.DialogSettings.MaterialSettings.Elements)
             {
                 map = (REXFamilyType)FamilyConverterRevit.ContentMapper.GetMapElement(type, ECategoryType.Material);
@@ -347,8 +349,9 @@ namespace REX.ImportExport.Steel
                 {
                     // When the mapper returns a type that is not REXFamilyType_Material, the "as"
                     // cast stores null under that name.
-                    dico.Add(type.Name, map as REXFamilyType_Material);
+                    dico.Add(names.ElementAt(index), map as REXFamilyType_Material);
                 }
+                index++;
             }
 
             // The duplicated materials and the template stay in the document; only the mapper

@@ -22,6 +22,9 @@ namespace REX.ImportExport.Steel
         protected SteelLoadingMember(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            LoadingId = info.GetInt32(nameOf(() => LoadingId));
+            LoadingType = info.GetInt32(nameOf(() => LoadingType));
+            Description = info.GetString(nameOf(() => Description));
         }
 
         #endregion
@@ -42,6 +45,10 @@ namespace REX.ImportExport.Steel
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+
+            info.AddValue(nameOf(() => LoadingId), LoadingId);
+            info.AddValue(nameOf(() => LoadingType), LoadingType);
+            info.AddValue(nameOf(() => Description), Description);
         }
 
 		#endregion

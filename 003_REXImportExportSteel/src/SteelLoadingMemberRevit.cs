@@ -71,7 +71,7 @@ namespace REX.ImportExport.Steel
                 try
                 {
                     var elementIds = Document.Delete(element);
-                    success = (elementIds.Count == 1);
+                    success = (elementIds.Count > 0);
                 }
                 catch (Exception exception)
                 {

@@ -181,10 +181,9 @@ namespace REX.ImportExport.Steel
             string material_name = m.MaterialName;
             REXFamilyType_Material mat_description = null;
 
-            // The indexer runs before the ContainsKey check below, so a material name missing from
-            // the dictionary throws here rather than falling back.
-            mat_description = SteelExtensionRevit.MaterialDescriptions[material_name];
-            var materialelem = RVTFamilyConverter.GetElement(mat_description);
+            // A material name missing from the dictionary leaves the member without a material.
+            SteelExtensionRevit.MaterialDescriptions.TryGetValue(material_name, out mat_description);
+            var materialelem = mat_description != null ? RVTFamilyConverter.GetElement(mat_description) : null;
 
             // When the material is described but not yet in the document, it is loaded from the
             // materials directory and looked up again.
@@ -273,13 +272,15 @@ namespace REX.ImportExport.Steel
                         var z_off = toRevitLength(m.ZOffset) * (m.Type == SteelMemberFrame.LinearMemberType.beam ? 1 : -1);
 
                         Autodesk.Revit.DB.Parameter z_off_par = beam.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_END);
+                        Autodesk.Revit.DB.Parameter z_off_start_par = beam.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_START);
 
                         if (z_off_par != null)
                         {
-                            // Only the elevation at the end is set; the start elevation keeps
-                            // whatever the family gives.
+                            // Both ends take the offset, so the member is shifted, not sloped.
                             z_off_par.Set(z_off + cross_height);
                         }
+                        if (z_off_start_par != null)
+                            z_off_start_par.Set(z_off + cross_height);
                     }
 
                     Autodesk.Revit.DB.Parameter end1rel_type = beam.get_Parameter(BuiltInParameter.STRUCTURAL_START_RELEASE_TYPE);

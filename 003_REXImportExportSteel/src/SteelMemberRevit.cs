@@ -108,10 +108,10 @@ namespace REX.ImportExport.Steel
             {
                 try
                 {
-                    // Deleting an element can also remove dependent elements; treating anything
-                    // other than exactly one deleted id as failure flags those cascades.
+                    // Deleting an element can also remove dependent elements, whose ids come back
+                    // with its own.
                     ICollection<ElementId> value = this.Document.Delete(eGenericAnnotation);
-                    value2 = value.Count == 1;
+                    value2 = value.Count > 0;
                 }
                 catch
                 {

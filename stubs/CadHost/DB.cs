@@ -23,7 +23,7 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID,
-        ALL_MODEL_MARK, ENDS_RELEASE_PARAM, STRUCTURAL_BEND_DIR_ANGLE, STRUCTURAL_ELEVATION_AT_END, Z_JUSTIFICATION,
+        ALL_MODEL_MARK, ENDS_RELEASE_PARAM, STRUCTURAL_BEND_DIR_ANGLE, STRUCTURAL_ELEVATION_AT_START, STRUCTURAL_ELEVATION_AT_END, Z_JUSTIFICATION,
         STRUCTURAL_START_RELEASE_TYPE, STRUCTURAL_START_RELEASE_FX, STRUCTURAL_START_RELEASE_FY, STRUCTURAL_START_RELEASE_FZ,
         STRUCTURAL_START_RELEASE_MX, STRUCTURAL_START_RELEASE_MY, STRUCTURAL_START_RELEASE_MZ,
         STRUCTURAL_END_RELEASE_TYPE, STRUCTURAL_END_RELEASE_FX, STRUCTURAL_END_RELEASE_FY, STRUCTURAL_END_RELEASE_FZ,
@@ -249,6 +249,7 @@ namespace Autodesk.Revit.DB
                     AddParameter(text, id, StorageType.Integer, BuiltInParameterGroup.PG_STRUCTURAL);
             }
             AddParameter("End Release", BuiltInParameter.ENDS_RELEASE_PARAM, StorageType.ElementId, BuiltInParameterGroup.PG_STRUCTURAL);
+            AddParameter("Start Level Offset", BuiltInParameter.STRUCTURAL_ELEVATION_AT_START, StorageType.Double, BuiltInParameterGroup.PG_STRUCTURAL);
             AddParameter("End Level Offset", BuiltInParameter.STRUCTURAL_ELEVATION_AT_END, StorageType.Double, BuiltInParameterGroup.PG_STRUCTURAL);
         }
 

@@ -90,8 +90,9 @@ namespace Sdnf.Tests
             Assert.True(beam.Location.Curve.GetEndPoint(1).IsAlmostEqualTo(new XYZ(6 / Feet, 0, 3 / Feet)));
             Assert.IsType<Arc>(curved.Location.Curve);
 
-            // B1 starts 0.1 m above its line: the offset plus half the IPE 200's height, in feet.
+            // B1 lies 0.1 m above its line: the offset plus half the IPE 200's height, in feet, at both ends.
             Assert.Equal(0.2 / Feet, beam.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_END).AsDouble(), 9);
+            Assert.Equal(0.2 / Feet, beam.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_START).AsDouble(), 9);
             Assert.Equal(1, Int(beam, BuiltInParameter.STRUCTURAL_START_RELEASE_TYPE));   // pinned
             Assert.Equal(0, Int(column, BuiltInParameter.STRUCTURAL_BOTTOM_RELEASE_TYPE)); // fixed
             Assert.Equal(3, Int(brace, BuiltInParameter.STRUCTURAL_START_RELEASE_TYPE));   // user defined
@@ -110,6 +111,15 @@ namespace Sdnf.Tests
 
             Assert.Equal("B1", Doc.Elements.OfType<FamilyInstance>().Single().get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString());
             Assert.DoesNotContain(Doc.Elements, e => e.Name == "HSS 8X8");
+        }
+
+        [Fact]
+        public void MembersWhoseGradesTheHostRejectsAndNobodyMapsAreMadeWithoutMaterial()
+        {
+            Import("long-grades.sdnf");
+
+            Assert.Equal(new[] { "B1", "B2" }, Doc.Elements.OfType<FamilyInstance>().Select(i => i.get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString()));
+            Assert.Single(Doc.Elements, e => e.Name == "unknown name");
         }
 
         [Fact]
@@ -161,6 +171,11 @@ namespace Sdnf.Tests
             Assert.Equal(new[] { "B1", "C1", "V1", "R1" }, loaded.SteelFrameMembers.Select(m => m.Mark));
             Assert.Equal(Member("C1").Id.IntegerValue, loaded.SteelFrameMembers[1].ElementId);
             Assert.Equal(Doc.Elements.OfType<Grid>().Select(g => (object)g.Id.IntegerValue), loaded.SteelGridMembers.Select(g => g.ElementId));
+
+            extension.SdnfData.SteelLoadingMembers.Add(new SteelLoadingMember(extension) { LoadingId = 7, LoadingType = 2, Description = "Snow" });
+            extension.SaveToHost(Doc.ProjectInformation, extension.SdnfExtensionRevit.CreateNewDataSerializable());
+            SteelLoadingMember loading = ((SdnfDataSerializable)extension.LoadFromHost(Doc.ProjectInformation)).SteelLoadingMembers.Single();
+            Assert.Equal(new object[] { 7, 2, "Snow" }, new object[] { loading.LoadingId, loading.LoadingType, loading.Description });
         }
     }
 }
