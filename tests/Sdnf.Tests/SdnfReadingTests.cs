@@ -76,6 +76,19 @@ namespace Sdnf.Tests
         }
 
         [Fact]
+        public void HalfCircleWhoseChordEndsLeaveARoundingResidueGetsItsPointOnTheArc()
+        {
+            var element = new SdnfFrameElement(new Packet10 { LinearUnit = LinearUnits.meters }) { IsArc = true };
+            element.Rec3.CenterOfArc = new REX.Common.Geometry.REXxyz(0.3, 0, 3);
+            element.Rec3.Sweep = 180;
+            element.Rec3.ArcPlaneNormal = new REX.Common.Geometry.REXxyz(0, 0, 1);
+            element.Rec4.StartCoordinates = new REX.Common.Geometry.REXxyz(0.1, 0, 3);
+            element.Rec4.EndCoordinates = new REX.Common.Geometry.REXxyz(0.5, 0, 3);
+
+            AssertXyz(0.3, -0.2, 3, element.ToSteelMember(new SdnfExtension(new REXApplication(REXInterfaceType.Revit, null))).PointOnCurve);
+        }
+
+        [Fact]
         public void Version2FileStepsSixRecordsPerMemberAndConvertsItsUnit()
         {
             SdnfExtension extension = LoadedExtension("members-v2.sdnf");

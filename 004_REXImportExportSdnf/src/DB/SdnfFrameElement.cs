@@ -196,8 +196,8 @@ namespace REX.ImportExport.Sdnf.DB
 
             double vectorLength = System.Math.Sqrt(result.x * result.x + result.y * result.y + result.z * result.z);
 
-            // test for mirrored arc
-            if (vectorLength == 0)
+            // test for mirrored arc; a half circle's rounding residue counts as zero
+            if (REXGeomUtilityBase.IsEqual(vectorLength, 0))
             {
                 REXxyz tmp = new REXxyz();
                 tmp.x = sPoint.x - center.x;

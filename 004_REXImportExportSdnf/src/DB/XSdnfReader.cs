@@ -161,9 +161,8 @@ namespace REX.ImportExport.Sdnf.DB
                     i++;
 
                     value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == i.ToString()).Select(e => e.Element("Item_1").Value);
-                    // Parse failures here are always logged as record 8, item 1, whatever value i
-                    // holds.
-                    outPacket00.RevisionNumber = ParseInt(value.ElementAtOrDefault(0), 8, 1, badRecords);
+                    // Parse failures are logged as item 1 of the record read, record i.
+                    outPacket00.RevisionNumber = ParseInt(value.ElementAtOrDefault(0), i, 1, badRecords);
                     // The revision is capped at two digits. A failed parse gives 0 and is kept.
                     if (outPacket00.RevisionNumber > 99)
                     {
@@ -253,7 +252,7 @@ namespace REX.ImportExport.Sdnf.DB
 
                     // The member count comes from Item_2 of record 1. A missing or unparsable
                     // count gives 0, so no members are read.
-                    outPacket10.NumberOfMembers = ParseInt(value.ElementAtOrDefault(0), 1, 1, badRecords);
+                    outPacket10.NumberOfMembers = ParseInt(value.ElementAtOrDefault(0), 1, 2, badRecords);
 
                     for (int i = 0; i < outPacket10.NumberOfMembers; i++)
                     {
@@ -329,7 +328,7 @@ namespace REX.ImportExport.Sdnf.DB
                     }
 
                     value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == "1").Select(e => e.Element("Item_2").Value);
-                    outPacket60.NumberOfMembers = ParseInt(value.ElementAtOrDefault(0), 1, 1, badRecords);
+                    outPacket60.NumberOfMembers = ParseInt(value.ElementAtOrDefault(0), 1, 2, badRecords);
 
                     for (int i = 0; i < outPacket60.NumberOfMembers; i++)
                     {
