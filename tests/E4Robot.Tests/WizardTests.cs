@@ -43,6 +43,18 @@ namespace E4Robot.Tests
 
         private Range Active { get { return manager.Excel.ActiveCell; } }
 
+        /// <summary>What the host prints while the step runs: each message box it answers, whichever of its timers answers it.</summary>
+        private static string Printed(Action step)
+        {
+            var printed = new System.IO.StringWriter();
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(printed);
+            AddinManager.AcknowledgeMessageBoxes();
+            try { step(); }
+            finally { Console.SetOut(console); }
+            return printed.ToString();
+        }
+
         private string Modify(string formula, Action<Form> inWizard)
         {
             Active.Formula = formula;
@@ -142,18 +154,12 @@ namespace E4Robot.Tests
         [Fact]
         public void FormulaTheSpreadsheetRefusesIsShownAndTheCallersCultureComesBack()
         {
-            var printed = new System.IO.StringWriter();
-            System.IO.TextWriter console = Console.Out;
-            Console.SetOut(printed);
-            AddinManager.AcknowledgeMessageBoxes();
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
-            string formula = "=ROS_GET_BAR_EFFORT(\"EFFORT_VALUE\",\"1\",0,\"X_SEC_ABS\",\"1\",\"MAX\",\"FX\",\"1\",\"21\")";
+            string formula = "=ROS_GET_BAR_EFFORT(\"EFFORT_VALUE\",\"1\",0,\"X_SEC_ABS\",\"1\",\"MAX\",\"FX\",\"1\",\"21\")", result = null;
 
-            string result;
-            try { result = Modify(formula, wizard => { Find<TextBox>(wizard, "maskedTextBoxBarsNumbers").Text = string.Join(",", Enumerable.Range(1, 2000)); Ok(wizard); }); }
-            finally { Console.SetOut(console); }
+            string printed = Printed(() => result = Modify(formula, wizard => { Find<TextBox>(wizard, "maskedTextBoxBarsNumbers").Text = string.Join(",", Enumerable.Range(1, 2000)); Ok(wizard); }));
 
-            Assert.Contains("The formula is too long.", printed.ToString());
+            Assert.Contains("The formula is too long.", printed);
             Assert.Equal("fr-FR", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
             Assert.Equal(formula, result);
         }
@@ -161,17 +167,11 @@ namespace E4Robot.Tests
         [Fact]
         public void ModifyOnACellWithoutARosFormulaSaysSoAndLeavesIt()
         {
-            // The host prints each message box it answers, whichever of its timers answers it.
-            var printed = new System.IO.StringWriter();
-            System.IO.TextWriter console = Console.Out;
-            Console.SetOut(printed);
-            AddinManager.AcknowledgeMessageBoxes();
             Active.Formula = "12";
 
-            try { manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA"); }
-            finally { Console.SetOut(console); }
+            string printed = Printed(() => manager.Send("COMMAND", "MODIFY_ROBOT_FORMULA"));
 
-            Assert.Contains("JALVANO for Robot: No ROS_ formula was found in the active cell.", printed.ToString());
+            Assert.Contains("JALVANO for Robot: No ROS_ formula was found in the active cell.", printed);
             Assert.Equal("12", Active.Formula);
         }
 
