@@ -103,8 +103,3 @@ namespace JALVANO.AESOP4Robot
         }
     }
 }
-
-// The wizards' former namespace, still imported by one of them; nothing is left in it.
-namespace A4RWIZ
-{
-}

@@ -169,7 +169,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
             resources.ApplyResources(this.button1, "button1");
             this.button1.Name = "button1";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // checkBoxSubcaseGraphicalSelection
             // 
@@ -212,7 +212,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
             resources.ApplyResources(this.checkBoxCasesGraphicalSelection, "checkBoxCasesGraphicalSelection");
             this.checkBoxCasesGraphicalSelection.Name = "checkBoxCasesGraphicalSelection";
             this.checkBoxCasesGraphicalSelection.UseVisualStyleBackColor = true;
-            this.checkBoxCasesGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+            this.checkBoxCasesGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBoxCasesGraphicalSelection_CheckedChanged);
             // 
             // label3
             // 
@@ -232,7 +232,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
             resources.ApplyResources(this.checkBoxBarsGraphicalSelection, "checkBoxBarsGraphicalSelection");
             this.checkBoxBarsGraphicalSelection.Name = "checkBoxBarsGraphicalSelection";
             this.checkBoxBarsGraphicalSelection.UseVisualStyleBackColor = true;
-            this.checkBoxBarsGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.checkBoxBarsGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBoxBarsGraphicalSelection_CheckedChanged);
             // 
             // label2
             // 
@@ -253,7 +253,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
             resources.ApplyResources(this.buttonCancel, "buttonCancel");
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.UseVisualStyleBackColor = true;
-            this.buttonCancel.Click += new System.EventHandler(this.button1_Click);
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
             // buttonOK
             // 

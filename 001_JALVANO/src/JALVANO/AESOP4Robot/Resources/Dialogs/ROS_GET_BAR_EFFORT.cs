@@ -238,9 +238,9 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
         }
 
         /// <summary>
-        /// checkBox1_CheckedChanged
+        /// checkBoxBarsGraphicalSelection_CheckedChanged
         /// </summary>
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxBarsGraphicalSelection_CheckedChanged(object sender, EventArgs e)
         {
             // Toggling graphical selection counts as a user edit, so later info-type changes keep
             // the current bar text.
@@ -253,9 +253,9 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
         }
 
         /// <summary>
-        /// button1_Click
+        /// buttonCancel_Click
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonCancel_Click(object sender, EventArgs e)
         {
             // This is the same result the Cancel button already carries through its DialogResult
             // property.
@@ -498,9 +498,9 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
         }
 
         /// <summary>
-        /// checkBox2_CheckedChanged
+        /// checkBoxCasesGraphicalSelection_CheckedChanged
         /// </summary>
-        private void checkBox2_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxCasesGraphicalSelection_CheckedChanged(object sender, EventArgs e)
         {
             // Toggling graphical case selection counts as a user edit, so later info-type changes
             // keep the current case text.
@@ -703,7 +703,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs
             button1.Enabled = !checkBoxSubcaseGraphicalSelection.Checked;
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             // The flag is set before the range pick so a picked address is not replaced by a
             // default.

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.Resources;
-using A4RWIZ;
 
 using JALVANO.AESOP4Robot.Resources.Strings;
 
@@ -74,8 +73,6 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			string strEffortTypeString = "";
 			string strCaseString = "";
 			string strEffortValueType = "";
-			string strInfoType = "";
-			string strEffortValueString = "";
 			string strInfoString = "";
 			string strInfoParam = "";
 			// The position is written into the command as is, so a decimal comma becomes a point.
@@ -196,7 +193,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			Close();
 		}
 
-		private void checkBox1_CheckedChanged(object sender, EventArgs e) {
+		private void checkBoxBarsGraphicalSelection_CheckedChanged(object sender, EventArgs e) {
 			// Toggling graphical selection counts as an edit, so a later info type change does not
 			// reset the bar text.
 			maskedTextBoxBarsNumbersModif = true;
@@ -205,16 +202,16 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			button4.Enabled = !checkBoxBarsGraphicalSelection.Checked;
 		}
 
-		private void button1_Click(object sender, EventArgs e) {
+		private void buttonCancel_Click(object sender, EventArgs e) {
 			DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			Close();
 		}
 
 		private void ROS_GET_BAR_STRESS_Load(object sender, EventArgs e) {
-			toolTip1.SetToolTip(button3, JALVANO.AESOP4Robot.Resources.Strings.Texts.strCellAddressTooltip);
-			toolTip1.SetToolTip(button4, JALVANO.AESOP4Robot.Resources.Strings.Texts.strCellAddressTooltip);
-			toolTip1.SetToolTip(button5, JALVANO.AESOP4Robot.Resources.Strings.Texts.strCellAddressTooltip);
-			toolTip1.SetToolTip(button2, JALVANO.AESOP4Robot.Resources.Strings.Texts.strCellAddressTooltip);
+			toolTip1.SetToolTip(button3, Texts.strCellAddressTooltip);
+			toolTip1.SetToolTip(button4, Texts.strCellAddressTooltip);
+			toolTip1.SetToolTip(button5, Texts.strCellAddressTooltip);
+			toolTip1.SetToolTip(button2, Texts.strCellAddressTooltip);
 			comboBoxForce.Items.Clear();
 			comboBoxForce.Items.Add(Texts.strBarStressSMax);
 			comboBoxForce.Items.Add(Texts.strBarStressSMin);
@@ -403,9 +400,9 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 				comboBoxInfoType.SelectedIndex = 0;
 				comboBoxValueType.SelectedIndex = 0;
 				comboBoxInfoType.SelectedIndex = 0;
-				maskedTextBoxBarsNumbers.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
-				maskedTextBoxCasesNumbers.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
-				maskedTextBoxSubCases.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
+				maskedTextBoxBarsNumbers.Text = Texts.strAll;
+				maskedTextBoxCasesNumbers.Text = Texts.strAll;
+				maskedTextBoxSubCases.Text = Texts.strAll;
 				checkBoxBarsGraphicalSelection.Checked = false;
 				checkBoxCasesGraphicalSelection.Checked = false;
 				checkBoxSubcaseGraphicalSelection.Checked = false;
@@ -424,7 +421,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 		private void comboBox2_SelectedIndexChanged(object sender, EventArgs e) {
 		}
 
-		private void checkBox2_CheckedChanged(object sender, EventArgs e) {
+		private void checkBoxCasesGraphicalSelection_CheckedChanged(object sender, EventArgs e) {
 			maskedTextBoxCasesNumbersModif = true;
 			maskedTextBoxCasesNumbers.Enabled = !checkBoxCasesGraphicalSelection.Checked;
 			label3.Enabled = !checkBoxCasesGraphicalSelection.Checked;
@@ -432,17 +429,17 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 		}
 
 		private void button3_Click(object sender, EventArgs e) {
-			SelectRange(JALVANO.AESOP4Robot.Resources.Strings.Texts.strSelectCell, maskedTextBoxDistanceX);
+			SelectRange(Texts.strSelectCell, maskedTextBoxDistanceX);
 		}
 
 		private void button4_Click(object sender, EventArgs e) {
 			maskedTextBoxBarsNumbersModif = true;
-			SelectRange(JALVANO.AESOP4Robot.Resources.Strings.Texts.strSelectCell, maskedTextBoxBarsNumbers);
+			SelectRange(Texts.strSelectCell, maskedTextBoxBarsNumbers);
 		}
 
 		private void button5_Click(object sender, EventArgs e) {
 			maskedTextBoxCasesNumbersModif = true;
-			SelectRange(JALVANO.AESOP4Robot.Resources.Strings.Texts.strSelectCell, maskedTextBoxCasesNumbers);
+			SelectRange(Texts.strSelectCell, maskedTextBoxCasesNumbers);
 		}
 
 		private void maskedTextBoxDistanceX_Click(object sender, EventArgs e) {
@@ -504,11 +501,11 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 				button1.Visible = false;
 				// Gestion de la valeur des TextBox
 				if (maskedTextBoxBarsNumbersModif == false)
-					maskedTextBoxBarsNumbers.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
+					maskedTextBoxBarsNumbers.Text = Texts.strAll;
 				if (maskedTextBoxCasesNumbersModif == false)
-					maskedTextBoxCasesNumbers.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
+					maskedTextBoxCasesNumbers.Text = Texts.strAll;
 				if (maskedTextBoxSubCasesModif == false)
-					maskedTextBoxSubCases.Text = JALVANO.AESOP4Robot.Resources.Strings.Texts.strAll;
+					maskedTextBoxSubCases.Text = Texts.strAll;
 				if (maskedTextBoxPointsModif == false)
 					maskedTextBoxPoints.Text = "21";
 				maskedTextBoxPoints.Visible = true;
@@ -557,9 +554,9 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			button1.Visible = !checkBoxSubcaseGraphicalSelection.Checked;
 		}
 
-		private void button1_Click_1(object sender, EventArgs e) {
+		private void button1_Click(object sender, EventArgs e) {
 			maskedTextBoxSubCasesModif = true;
-			SelectRange(JALVANO.AESOP4Robot.Resources.Strings.Texts.strSelectCell, maskedTextBoxSubCases);
+			SelectRange(Texts.strSelectCell, maskedTextBoxSubCases);
 		}
 
 		private void maskedTextBoxDistanceX_Leave(object sender, EventArgs e) {
@@ -601,7 +598,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 
 		private void button2_Click(object sender, EventArgs e) {
 			maskedTextBoxPointsModif = true;
-			SelectRange(JALVANO.AESOP4Robot.Resources.Strings.Texts.strSelectCell, maskedTextBoxPoints);
+			SelectRange(Texts.strSelectCell, maskedTextBoxPoints);
 		}
 
 		protected override void Dispose(bool disposing) {
@@ -705,7 +702,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			resources.ApplyResources(this.button1, "button1");
 			this.button1.Name = "button1";
 			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click_1);
+			this.button1.Click += new System.EventHandler(this.button1_Click);
 			// 
 			// checkBoxSubcaseGraphicalSelection
 			// 
@@ -748,7 +745,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			resources.ApplyResources(this.checkBoxCasesGraphicalSelection, "checkBoxCasesGraphicalSelection");
 			this.checkBoxCasesGraphicalSelection.Name = "checkBoxCasesGraphicalSelection";
 			this.checkBoxCasesGraphicalSelection.UseVisualStyleBackColor = true;
-			this.checkBoxCasesGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+			this.checkBoxCasesGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBoxCasesGraphicalSelection_CheckedChanged);
 			// 
 			// label3
 			// 
@@ -768,7 +765,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			resources.ApplyResources(this.checkBoxBarsGraphicalSelection, "checkBoxBarsGraphicalSelection");
 			this.checkBoxBarsGraphicalSelection.Name = "checkBoxBarsGraphicalSelection";
 			this.checkBoxBarsGraphicalSelection.UseVisualStyleBackColor = true;
-			this.checkBoxBarsGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.checkBoxBarsGraphicalSelection.CheckedChanged += new System.EventHandler(this.checkBoxBarsGraphicalSelection_CheckedChanged);
 			// 
 			// label2
 			// 
@@ -789,7 +786,7 @@ namespace JALVANO.AESOP4Robot.Resources.Dialogs {
 			resources.ApplyResources(this.buttonCancel, "buttonCancel");
 			this.buttonCancel.Name = "buttonCancel";
 			this.buttonCancel.UseVisualStyleBackColor = true;
-			this.buttonCancel.Click += new System.EventHandler(this.button1_Click);
+			this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
 			// 
 			// buttonOK
 			// 
