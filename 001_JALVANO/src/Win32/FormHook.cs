@@ -184,7 +184,7 @@ namespace Win32
                         User32.SetWindowPos(controlRef.Handle, User32.HWND_BOTTOM, 0, 0, 0, 0, 0x041B);
                     }
                 }
-                catch (NotSupportedException ex) { }
+                catch (NotSupportedException) { }
                 // Recursive call to handle fixing for all children controls
                 FixWin32TabOrder(controlRef.Controls);
             }

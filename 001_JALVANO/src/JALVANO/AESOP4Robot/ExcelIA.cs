@@ -110,10 +110,9 @@ namespace JALVANO.AESOP4Robot
 				}
 
 
-				Excel.Range t = cell;
 				// The value is always prefixed with "=", so str must be a formula body, e.g.
 				// "A1+2" becomes "=A1+2".
-				t.Value2 = "=" + str;
+				cell.Value2 = "=" + str;
 
 				Thread.CurrentThread.CurrentCulture = oldCulture;
 			}
@@ -215,10 +214,9 @@ namespace JALVANO.AESOP4Robot
 				if(Thread.CurrentThread.CurrentCulture.LCID != new CultureInfo("en-US").LCID)
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				Excel.Range t = JALVANO4Robot.Excel.ActiveCell;
-				object tmp = null;
 				// Returns the formula text, not the computed value; an empty cell gives an empty
 				// string.
-				tmp = t.Formula;
+				object tmp = t.Formula;
 				if(tmp != null)
 					val = (string)tmp;
 				Thread.CurrentThread.CurrentCulture = oldCulture;

@@ -112,18 +112,13 @@ namespace JALVANO.AESOP4Robot
             }
             
    
-           System.Exception Excep;
-
-            
             try
             {
-                // A culture failure here is held in Excep and not rethrown, so initialization
-                // carries on.
+                // A culture failure here is not rethrown, so initialization carries on.
                 Autodesk.Common.AResourcesControlCultureManager.Get(m_Data.Language);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                Excep = e;
             }
 	        try 
             {
@@ -141,9 +136,8 @@ namespace JALVANO.AESOP4Robot
                     MessageBox.Show("Cannot create DSelect dialog",Strings.Texts.BarJALVANOForROBOT);
                 }
             }
-	        catch (Exception e)
+	        catch (Exception)
 	        {
-                Excep = e;
                 // Any failure while preparing DSelect makes Initialize return 0.
                 return 0;
             }
@@ -563,7 +557,7 @@ namespace JALVANO.AESOP4Robot
 				case SelsaTo.Keys.LKEY_REFCONTEXT:
 				{
 					int Context	= 0;
-					if ((int)(Input.Size(EC_STREAM_TYPE.EC_STREAM_READ)) > 0)
+					if (Input.Size(EC_STREAM_TYPE.EC_STREAM_READ) > 0)
 						Context = AddinPrepareContext(Input.ReadLong());
 					else
 						Context = AddinPrepareContext(0);
@@ -953,7 +947,7 @@ namespace JALVANO.AESOP4Robot
 			}
 			else if (Command == "E4ROBOT_HELP_MAIN")
 			{
-			    WizardsUtils.ShowHelp((int)m_Data.MainWindow,
+			    WizardsUtils.ShowHelp(m_Data.MainWindow,
 			    E4RHelpResource.HIDD_GENERAL_INFO_JALVANO_4_ROBOT);
 			}
 			else if (Command == "E4ROBOT_HELP_IDX")
@@ -968,7 +962,7 @@ namespace JALVANO.AESOP4Robot
 			    else
 				    helpFileName = "0" + JalvanoLanguage;
 			    String helpPath = JalvanoHelpPath + "\\es4r_" + helpFileName + ".chm";
-			    HHInterop.HtmlHelp_DisplayIndex((int)m_Data.MainWindow,
+			    HHInterop.HtmlHelp_DisplayIndex(m_Data.MainWindow,
 			    helpPath, "");
 			}
             return true;

@@ -145,16 +145,16 @@ namespace JALVANO.AESOP4Robot
                     outArray.Add(paramStr);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 outArray.Clear();
             }
         }
         public static string GetString(string str)
         {
-            string res = "asdfghjkl";
-            WizardsUtils.GetStringFromRes(str, out res);
-            return res.ToString();
+            string res;
+            GetStringFromRes(str, out res);
+            return res;
         }
 
         /// <summary>
