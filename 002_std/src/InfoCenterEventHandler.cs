@@ -27,7 +27,7 @@ public partial class InfoCenterEventHandler
 			ToolBarControl infoCenterToolBar = ComponentManager.InfoCenterToolBar;
 			if (infoCenterToolBar != null)
 			{
-				((FrameworkElement)(object)infoCenterToolBar).SizeChanged += new SizeChangedEventHandler(InfoCenter_SizeChanged);
+				infoCenterToolBar.SizeChanged += new SizeChangedEventHandler(InfoCenter_SizeChanged);
 				mbActive = true;
 			}
 		}
@@ -41,7 +41,7 @@ public partial class InfoCenterEventHandler
 			// If the toolbar is gone, mbActive stays true.
 			if (infoCenterToolBar != null)
 			{
-				((FrameworkElement)(object)infoCenterToolBar).SizeChanged -= new SizeChangedEventHandler(InfoCenter_SizeChanged);
+				infoCenterToolBar.SizeChanged -= new SizeChangedEventHandler(InfoCenter_SizeChanged);
 				mbActive = false;
 			}
 		}

@@ -53,9 +53,9 @@ internal static partial class Module1
     }
     internal static unsafe uint GetTimeoutOrDefault(AdImpToolTip* c)
     {
-        // A stored timeout of 0 means "not set" and falls back to sl. Any nonzero value at offset
-        // 76 is returned as is.
-        return (*(uint*)&((byte*)c)[76] == 0 ? sl : *(uint*)&((byte*)c)[76]);
+        // A stored timeout of 0 means "not set" and falls back to toolTipDelay. Any nonzero value at
+        // offset 76 is returned as is.
+        return (*(uint*)&((byte*)c)[76] == 0 ? toolTipDelay : *(uint*)&((byte*)c)[76]);
     }
     internal static unsafe void SetHelpEnabled(AdImpToolTip* c, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool value)
     {
@@ -96,7 +96,7 @@ internal static partial class Module1
     {
         // An empty locked buffer yields null rather than an empty string. The tooltip and window
         // arguments are not used.
-        return (!ayh(strContent) ? new string(axg(strContent)) : null);
+        return (!IsBufferEmpty(strContent) ? new string(GetBufferChars(strContent)) : null);
     }
     internal static unsafe void ShowContent(AdImpToolTip* c, object content)
     {
@@ -121,7 +121,7 @@ internal static partial class Module1
     /// Copies both the container word (offset 0) and the node pointer, which comes from the
     /// container's offset 24.
     /// </summary>
-    internal static unsafe std.du.iterator* CopyIterator(std.du* c, std.du.iterator* e)
+    internal static unsafe std.TipMap.iterator* CopyIterator(std.TipMap* c, std.TipMap.iterator* e)
     {
         *(int*)((byte*)e + 4) = *(int*)((byte*)c + 24);
         *(int*)e = *(int*)c;
@@ -172,7 +172,7 @@ internal static partial class Module1
         return (TimerMgr)handle.Target;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsEqualIterator(std.du.const_iterator* c, std.du.const_iterator* _Right)
+    internal static unsafe bool IsEqualIterator(std.TipMap.const_iterator* c, std.TipMap.const_iterator* _Right)
     {
         // Iterators must belong to the same non-null container. Otherwise the CRT
         // invalid-parameter handler runs before the comparison.
@@ -198,9 +198,9 @@ internal static partial class Module1
     internal static unsafe void ClearMapValue(std.NativeStringHolder* c)
     {
         TIP_MAP_VALUE* valuePtr = (TIP_MAP_VALUE*)&((byte*)c)[8];
-        axj((LockedBuffer*)&((byte*)valuePtr)[16]);
+        ClearBuffer((LockedBuffer*)&((byte*)valuePtr)[16]);
     }
-    internal static unsafe void DeleteBuffer(std.eb* c)
+    internal static unsafe void DeleteBuffer(std.BufferPointer* c)
     {
         delete(((void**)c)[0]);
     }
@@ -208,66 +208,66 @@ internal static partial class Module1
     /// Node layout: left at 0, parent at 4, right at 8, key at 12, colour byte at 65, is-nil byte
     /// at 66.
     /// </summary>
-    internal static unsafe sbyte* GetNodeColorPointer(std.ec._Node* _Pnode)
+    internal static unsafe sbyte* GetNodeColorPointer(std.TipMapValue._Node* _Pnode)
     {
         return (sbyte*)&((byte*)_Pnode)[65];
     }
-    internal static unsafe sbyte* GetNodeIsNilPointer(std.ec._Node* _Pnode)
+    internal static unsafe sbyte* GetNodeIsNilPointer(std.TipMapValue._Node* _Pnode)
     {
         return (sbyte*)&((byte*)_Pnode)[66];
     }
-    internal static unsafe std.ec._Node** GetNodeLeftPointer(std.ec._Node* _Pnode)
+    internal static unsafe std.TipMapValue._Node** GetNodeLeftPointer(std.TipMapValue._Node* _Pnode)
     {
-        return (std.ec._Node**)&((byte*)_Pnode)[0];
+        return (std.TipMapValue._Node**)&((byte*)_Pnode)[0];
     }
-    internal static unsafe std.ec._Node** GetNodeParentPointer(std.ec._Node* _Pnode)
+    internal static unsafe std.TipMapValue._Node** GetNodeParentPointer(std.TipMapValue._Node* _Pnode)
     {
-        return (std.ec._Node**)&((byte*)_Pnode)[4];
+        return (std.TipMapValue._Node**)&((byte*)_Pnode)[4];
     }
-    internal static unsafe std.ec._Node** GetNodeRightPointer(std.ec._Node* _Pnode)
+    internal static unsafe std.TipMapValue._Node** GetNodeRightPointer(std.TipMapValue._Node* _Pnode)
     {
-        return (std.ec._Node**)&((byte*)_Pnode)[8];
+        return (std.TipMapValue._Node**)&((byte*)_Pnode)[8];
     }
     /// <summary>
     /// Erases a whole subtree. The right side is handled by recursion and the left spine by the
     /// loop, which keeps recursion depth tied to right branches.
     /// </summary>
-    internal static unsafe void EraseTree(std.du* c, std.ec._Node* _Rootnode)
+    internal static unsafe void EraseTree(std.TipMap* c, std.TipMapValue._Node* _Rootnode)
     {
-        std.ec._Node* nodePtr = _Rootnode;
+        std.TipMapValue._Node* nodePtr = _Rootnode;
         // A nonzero is-nil byte marks the sentinel head, so passing the head erases nothing.
         if (*(sbyte*)&((byte*)_Rootnode)[66] == 0)
         {
             do
             {
-                EraseTree(c, *(std.ec._Node**)((byte*)nodePtr + 8));
+                EraseTree(c, *(std.TipMapValue._Node**)((byte*)nodePtr + 8));
                 // The left child must be read before the node is deleted. Reading it afterwards
                 // would touch freed memory.
-                nodePtr = *(std.ec._Node**)nodePtr;
+                nodePtr = *(std.TipMapValue._Node**)nodePtr;
                 TIP_MAP_KEY* keyPtr = (TIP_MAP_KEY*)&((byte*)_Rootnode)[12];
                 TIP_MAP_VALUE* valuePtr = (TIP_MAP_VALUE*)&((byte*)keyPtr)[8];
                 // Each node's locked buffer is released before the node memory is freed.
-                axj((LockedBuffer*)&((byte*)valuePtr)[16]);
+                ClearBuffer((LockedBuffer*)&((byte*)valuePtr)[16]);
                 delete(_Rootnode);
                 _Rootnode = nodePtr;
             } while (*(sbyte*)&((byte*)nodePtr)[66] == 0);
         }
     }
-    internal static unsafe std.ec._Node** GetHeadPointer(std.du* c)
+    internal static unsafe std.TipMapValue._Node** GetHeadPointer(std.TipMap* c)
     {
         // The head node pointer is stored at offset 24 of the container. This returns the address
         // of its parent slot, at offset 4.
-        return (std.ec._Node**)(*(uint*)&((byte*)c)[24] + 4);
+        return (std.TipMapValue._Node**)(*(uint*)&((byte*)c)[24] + 4);
     }
-    internal static unsafe void DeallocateNode(std.ed* c, std.ec._Node* _Ptr, uint __unnamed001)
+    internal static unsafe void DeallocateNode(std.TipNodeAllocator* c, std.TipMapValue._Node* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
-    internal static unsafe void DestroyNodeValue(std.ed* c, std.ec._Node* _Ptr)
+    internal static unsafe void DestroyNodeValue(std.TipNodeAllocator* c, std.TipMapValue._Node* _Ptr)
     {
         TIP_MAP_KEY* keyPtr = (TIP_MAP_KEY*)&((byte*)_Ptr)[12];
         TIP_MAP_VALUE* valuePtr = (TIP_MAP_VALUE*)&((byte*)keyPtr)[8];
-        axj((LockedBuffer*)&((byte*)valuePtr)[16]);
+        ClearBuffer((LockedBuffer*)&((byte*)valuePtr)[16]);
     }
     internal static unsafe TIP_MAP_KEY* GetKeyPointer(std.NativeStringHolder* _Val)
     {
@@ -435,7 +435,7 @@ internal static partial class Module1
             }
             else
             {
-                imp = (AdMessageBoxImp*)aqr(boxImp);
+                imp = ConstructMessageBoxImp(boxImp);
             }
             value = true;
         }
@@ -448,22 +448,22 @@ internal static partial class Module1
         }
         return (IMessageBox*)imp;
     }
-    internal static unsafe std.ei.iterator* BeginIterator(std.ei* c, std.ei.iterator* e)
+    internal static unsafe std.NodeList.iterator* BeginIterator(std.NodeList* c, std.NodeList.iterator* e)
     {
-        std.ek._Node* nodePtr = (std.ek._Node*)(*(int*)((byte*)c + 24));
+        std.NodeListValue._Node* nodePtr = (std.NodeListValue._Node*)(*(int*)((byte*)c + 24));
         ClearIteratorAux((std._Iterator_base_aux*)e);
         *(int*)((byte*)e + 4) = (int)nodePtr;
         *(int*)e = *(int*)c;
         return e;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(std.ei* c)
+    internal static unsafe bool IsEmpty(std.NodeList* c)
     {
         // The element count is at offset 28, and zero means empty.
         return *(uint*)((byte*)c + 28) == 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsEqualConstIterator(std.ei.const_iterator* c, std.ei.const_iterator* _Right)
+    internal static unsafe bool IsEqualConstIterator(std.NodeList.const_iterator* c, std.NodeList.const_iterator* _Right)
     {
         // Same ownership check as IsEqualIterator.
         if (*(uint*)c == 0u || *(uint*)c != *(uint*)_Right)
@@ -530,7 +530,7 @@ internal static partial class Module1
             }
             else
             {
-                dialog1 = (AdImpTaskDialog*)amg(dialog, c);
+                dialog1 = ConstructTaskDialogImp(dialog, c);
             }
             value = true;
         }
@@ -556,7 +556,7 @@ internal static partial class Module1
         {
             dialog = (AdImpTaskDialog*)(*(int*)c);
             // Runs the teardown before the memory is freed and the slot cleared.
-            amh(dialog);
+            DestroyTaskDialogImp(dialog);
             delete(dialog);
             ((uint*)c)[0] = (uint)0;
             return;
@@ -564,9 +564,9 @@ internal static partial class Module1
     }
     internal static unsafe int LoadXamlWithKeyValues(AdTaskDialog* c, char* pszXamlFile, char* pszDictKey, TASKDIALOG_KEYVALUE* pKeyValues, int nKeyValues)
     {
-        return (int)amj((AdImpTaskDialog*)(*(int*)c), pszXamlFile, pszDictKey, pKeyValues, nKeyValues);
+        return ImpLoadXamlWithKeyValues((AdImpTaskDialog*)(*(int*)c), pszXamlFile, pszDictKey, pKeyValues, nKeyValues);
     }
-    internal static unsafe void EnableButton2(AdActiveTaskDialog* c, int buttonId, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool enable)
+    internal static unsafe void EnableButton(AdActiveTaskDialog* c, int buttonId, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool enable)
     {
         AdImpActiveTaskDialog* dialog = *(AdImpActiveTaskDialog**)c;
         WindowHandleNative* hwnd = *(WindowHandleNative**)((byte*)dialog + 4);
@@ -653,13 +653,13 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe int ShowAndGetResult(AdTaskDialog* c, WindowHandleNative* hParent, bool* bVerificationFlagChecked, int* nRadioButtonResult)
     {
-        return (int)amm((AdImpTaskDialog*)(*(int*)c), hParent, bVerificationFlagChecked, nRadioButtonResult);
+        return ImpShowAndGetResult((AdImpTaskDialog*)(*(int*)c), hParent, bVerificationFlagChecked, nRadioButtonResult);
     }
     internal static unsafe char* GetResultText(AdTaskDialog* c)
     {
-        return ams((AdImpTaskDialog*)(*(int*)c));
+        return ImpGetResultText((AdImpTaskDialog*)(*(int*)c));
     }
-    internal static unsafe int SetMainInstruction2(AdTaskDialog* c, char* pszVal)
+    internal static unsafe int SetMainInstruction(AdTaskDialog* c, char* pszVal)
     {
         AdImpTaskDialog* dialog = (AdImpTaskDialog*)(*(int*)c);
         CloneString(dialog, pszVal, (char**)&((byte*)dialog)[32]);
@@ -701,7 +701,7 @@ internal static partial class Module1
             }
             else
             {
-                dialog1 = (AdImpActiveTaskDialog*)amu(dialog, c);
+                dialog1 = ConstructActiveTaskDialogImp(dialog, c);
             }
             value = true;
         }
@@ -741,19 +741,19 @@ internal static partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasContent(AdActiveTaskDialog* c, char* content)
     {
-        return SetContentText2((AdImpActiveTaskDialog*)(*(int*)c), content);
+        return SetContentText((AdImpActiveTaskDialog*)(*(int*)c), content);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasMainInstruction(AdActiveTaskDialog* c, char* mainInstruction)
     {
-        return SetMainInstruction3((AdImpActiveTaskDialog*)(*(int*)c), mainInstruction);
+        return SetMainInstruction((AdImpActiveTaskDialog*)(*(int*)c), mainInstruction);
     }
-    internal static unsafe void ClickVerification2(AdActiveTaskDialog* c, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool checkedState, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool setKeyboardFocusToCheckBox)
+    internal static unsafe void ClickVerification(AdActiveTaskDialog* c, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool checkedState, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool setKeyboardFocusToCheckBox)
     {
         AdImpActiveTaskDialog* dialog = *(AdImpActiveTaskDialog**)c;
         WindowHandleNative* hwnd = *(WindowHandleNative**)((byte*)dialog + 4);
         // Sends the message to the native window when one exists, otherwise calls the managed
-        // dialog, as in EnableButton2.
+        // dialog, as in EnableButton.
         if (hwnd != null)
         {
             SendMessageW(hwnd, (uint)1137, (uint)(checkedState ? 1 : 0), setKeyboardFocusToCheckBox ? 1 : 0);

@@ -11,12 +11,12 @@ internal partial class Module1
 	/// </summary>
 	internal static int GetToolTipsFlag()
 	{
-		return sm;
+		return toolTipsFlag;
 	}
 
 	internal static void SetToolTipsFlag(int bToolTipsFlag)
 	{
-		sm = bToolTipsFlag;
+		toolTipsFlag = bToolTipsFlag;
 	}
 
 	/// <summary>
@@ -25,12 +25,12 @@ internal partial class Module1
 	/// </summary>
 	internal static uint GetToolTipDelay()
 	{
-		return sl;
+		return toolTipDelay;
 	}
 
 	internal static void SetToolTipDelay(uint nDelay)
 	{
-		sl = nDelay;
+		toolTipDelay = nDelay;
 	}
 
 	/// <summary>
@@ -158,12 +158,12 @@ internal partial class Module1
 			num2 = 1;
 		}
 		uint result = dwContextId;
-		if (num2 == 0 && !ayh(contextHelpPrefix))
+		if (num2 == 0 && !IsBufferEmpty(contextHelpPrefix))
 		{
-			uint num3 = (uint)(*bco(contextHelpPrefix, 0u) << 8);
-			num3 = ((uint)(*bco(contextHelpPrefix, 1u) | num3) << 8);
-			uint num4 = (uint)((uint)(*bco(contextHelpPrefix, 2u) | num3) << 8);
-			result = ((uint)(*bco(contextHelpPrefix, 3u) | num4) ^ dwContextId);
+			uint num3 = (uint)(*GetBufferCharAt(contextHelpPrefix, 0u) << 8);
+			num3 = ((uint)(*GetBufferCharAt(contextHelpPrefix, 1u) | num3) << 8);
+			uint num4 = (uint)((uint)(*GetBufferCharAt(contextHelpPrefix, 2u) | num3) << 8);
+			result = ((uint)(*GetBufferCharAt(contextHelpPrefix, 3u) | num4) ^ dwContextId);
 		}
 		return result;
 	}

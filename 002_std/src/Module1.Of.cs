@@ -93,7 +93,7 @@ internal unsafe partial class Module1
 
     internal static char* wcschr(char* _Str, char _Ch)
     {
-        return bcw(_Str, _Ch);
+        return FindWideChar(_Str, _Ch);
 
     }
 
@@ -210,13 +210,13 @@ internal unsafe partial class Module1
                 uint num2 = (uint)(*(int*)((long)ptr + 0x0L));
                 if (num2 != 0u)
                 {
-                    awr((void*)num2);
+                    DeleteArray((void*)num2);
                 }
                 ptr = (_TASKDIALOG_BUTTON*)((long)ptr + 0x8L);
                 num -= 1u;
             } while (num > 0u);
         }
-        awr(pButtons);
+        DeleteArray(pButtons);
         return 1;
     }
 
@@ -250,7 +250,7 @@ internal unsafe partial class Module1
         }
         // If doubling the size would overflow, the request is clamped to uint.MaxValue so that the
         // allocation fails instead of returning a buffer that is too small.
-        ptr2 = (char*)axp((((num2 = num + 0x1u) <= 0x7fffffffu) ? (num2 << 1) : uint.MaxValue));
+        ptr2 = (char*)NewArray((((num2 = num + 0x1u) <= 0x7fffffffu) ? (num2 << 1) : uint.MaxValue));
         wcsncpy_s(ptr2, num + 0x1u, pszVal, num);
         *(short*)((uint)(num * 0x2u) + (long)ptr2) = 0;
         *(int*)((long)pszClone + 0x0L) = (int)ptr2;
@@ -269,7 +269,7 @@ internal unsafe partial class Module1
         _TASKDIALOG_BUTTON* ptr2 = (_TASKDIALOG_BUTTON*)(*(int*)pTargetArray);
         // 536870911 is the largest count whose size times 8 still fits in a uint. For example, 3
         // existing buttons plus the new one need 4*8 = 32 bytes.
-        _TASKDIALOG_BUTTON* ptr3 = (_TASKDIALOG_BUTTON*)axp((uint)(((uint)(numBtnsInTargetArray + 0x1) <= 536870911u) ? ((numBtnsInTargetArray + 0x1) << 3) : (-1)));
+        _TASKDIALOG_BUTTON* ptr3 = (_TASKDIALOG_BUTTON*)NewArray((uint)(((uint)(numBtnsInTargetArray + 0x1) <= 536870911u) ? ((numBtnsInTargetArray + 0x1) << 3) : (-1)));
         num = 0;
         if (0 < numBtnsInTargetArray)
         {
@@ -301,13 +301,13 @@ internal unsafe partial class Module1
                     uint num5 = (uint)(*(int*)((long)ptr4 + 0x0L));
                     if (num5 != 0u)
                     {
-                        awr((void*)num5);
+                        DeleteArray((void*)num5);
                     }
                     ptr4 = (_TASKDIALOG_BUTTON*)((long)ptr4 + 0x8L);
                     num4 -= 1;
                 } while ((uint)num4 > 0u);
             }
-            awr(ptr2);
+            DeleteArray(ptr2);
         }
         return 1;
     }
@@ -329,7 +329,7 @@ internal unsafe partial class Module1
         }
         // The same overflow clamp as InsertButton applies. Here there is no extra slot, so for
         // nButtons = 0 the allocation is zero bytes.
-        ptr2 = (_TASKDIALOG_BUTTON*)axp((uint)(((uint)nButtons <= 536870911u) ? (nButtons << 3) : (-1)));
+        ptr2 = (_TASKDIALOG_BUTTON*)NewArray((uint)(((uint)nButtons <= 536870911u) ? (nButtons << 3) : (-1)));
         num = 0;
         if (0 < nButtons)
         {
@@ -420,7 +420,7 @@ internal unsafe partial class Module1
     /// Otherwise the managed dialog reached through the GCHandle at offset 8 is updated. Both paths
     /// return whether the change succeeded.
     /// </summary>
-    internal static bool SetContentText2(AdImpActiveTaskDialog* self, char* content)
+    internal static bool SetContentText(AdImpActiveTaskDialog* self, char* content)
     {
         uint num = (uint)(*(int*)((long)self + 0x4L));
         bool individualXpDialog;
@@ -438,14 +438,14 @@ internal unsafe partial class Module1
         return individualXpDialog;
     }
 
-    internal static bool SetMainInstruction3(AdImpActiveTaskDialog* self, char* mainInstruction)
+    internal static bool SetMainInstruction(AdImpActiveTaskDialog* self, char* mainInstruction)
     {
         uint num = (uint)(*(int*)((long)self + 0x4L));
         bool individualXpDialog;
         if (num != 0u)
         {
             int num2;
-            // This uses the same message as SetContentText2. Only the wParam differs, and it
+            // This uses the same message as SetContentText. Only the wParam differs, and it
             // selects which element of the dialog is updated.
             num2 = ((SendMessageW((WindowHandleNative*)(void*)num, 0x46cu, 0x3u, (int)mainInstruction) == 0) ? 0 : 1);
             return ((byte)num2) != 0;
@@ -739,13 +739,13 @@ internal unsafe partial class Module1
     {
         TIP_MAP_VALUE* value;
         value = (TIP_MAP_VALUE*)((long)self + 0x8L);
-        axj((LockedBuffer*)((long)value + 0x10L));
+        ClearBuffer((LockedBuffer*)((long)value + 0x10L));
         return;
     }
 
     internal static void ReleaseTipValue(TIP_MAP_VALUE* self)
     {
-        axj((LockedBuffer*)((long)self + 0x10L));
+        ClearBuffer((LockedBuffer*)((long)self + 0x10L));
         return;
     }
 

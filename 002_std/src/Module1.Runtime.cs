@@ -13,8 +13,8 @@ using Autodesk.Windows;
 internal partial class Module1
 {
 	// Shared tooltip settings: the delay in milliseconds and the on/off flag.
-	internal static uint sl = 500;
-	internal static int sm = 1;
+	internal static uint toolTipDelay = 500;
+	internal static int toolTipsFlag = 1;
 
 	internal unsafe static AdApplicationFrameHost* frameHost;
 	internal unsafe static AdHideableDialogSettingsDictionary* hideableSettingsDictionary;
@@ -26,16 +26,16 @@ internal partial class Module1
 	internal static bool startupPending;
 	internal static bool exitPending;
 	internal static bool cexitCalled;
-	internal static bool IsInitialized2;
+	internal static bool ModuleInitialized;
 	internal static int pendingExitCount;
-	internal static int RetryCount;
-	internal static int ExitCode;
-	internal static int FiberId;
-	internal unsafe static void* FiberPointer;
-	internal static CrtImplementationDetails.Progress.State ProgressStateA;
-	internal static CrtImplementationDetails.Progress.State ProgressStateB;
-	internal static CrtImplementationDetails.Progress.State ProgressStateC;
-	internal static CrtImplementationDetails.Progress.State ProgressStateD;
+	internal static int LoadedFlag;
+	internal static int UnloadGuard;
+	internal static int LockCount;
+	internal unsafe static void* LockObjectHandle;
+	internal static CrtImplementationDetails.Progress.State InitProgress;
+	internal static CrtImplementationDetails.Progress.State UnloadProgress;
+	internal static CrtImplementationDetails.Progress.State LoadProgress;
+	internal static CrtImplementationDetails.Progress.State RegistrationProgress;
 	// The onexit tables hold function pointers; they are typed void* so that Mono loads the class.
 	internal unsafe static void* onexitBegin;
 	internal unsafe static void* onexitEnd;
@@ -126,13 +126,13 @@ internal partial class Module1
 	}
 
 	/// <summary>operator new[].</summary>
-	internal unsafe static void* axp(uint size)
+	internal unsafe static void* NewArray(uint size)
 	{
 		return @new(size);
 	}
 
 	/// <summary>operator delete[].</summary>
-	internal unsafe static void awr(void* block)
+	internal unsafe static void DeleteArray(void* block)
 	{
 		FreeBlock(block);
 	}
@@ -167,7 +167,7 @@ internal partial class Module1
 	}
 
 	/// <summary>wcschr: the first ch in str, the terminator included, or null.</summary>
-	internal unsafe static char* bcw(char* str, char ch)
+	internal unsafe static char* FindWideChar(char* str, char ch)
 	{
 		for (; ; str++)
 		{
@@ -195,23 +195,23 @@ internal partial class Module1
 
 	// A LockedBuffer is a wide string: 8 characters in place or a pointer at +0, the length at
 	// +16 and the capacity at +20.
-	internal unsafe static bool ayh(LockedBuffer* buffer)
+	internal unsafe static bool IsBufferEmpty(LockedBuffer* buffer)
 	{
 		return *(uint*)((byte*)buffer + 16) == 0u;
 	}
 
-	internal unsafe static char* axg(LockedBuffer* buffer)
+	internal unsafe static char* GetBufferChars(LockedBuffer* buffer)
 	{
 		return *(uint*)((byte*)buffer + 20) >= 8u ? (char*)(*(int*)buffer) : (char*)buffer;
 	}
 
-	internal unsafe static char* bco(LockedBuffer* buffer, uint index)
+	internal unsafe static char* GetBufferCharAt(LockedBuffer* buffer, uint index)
 	{
-		return axg(buffer) + index;
+		return GetBufferChars(buffer) + index;
 	}
 
 	/// <summary>Frees the characters and leaves the buffer empty.</summary>
-	internal unsafe static void axj(LockedBuffer* buffer)
+	internal unsafe static void ClearBuffer(LockedBuffer* buffer)
 	{
 		if (*(uint*)((byte*)buffer + 20) >= 8u)
 			delete((void*)(*(int*)buffer));
@@ -226,26 +226,26 @@ internal partial class Module1
 
 	internal unsafe static object GetLockObject()
 	{
-		return FiberPointer == null ? null : GCHandle.FromIntPtr(new IntPtr(FiberPointer)).Target;
+		return LockObjectHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(LockObjectHandle)).Target;
 	}
 
 	internal unsafe static void SetLockObject(object value)
 	{
-		if (FiberPointer == null)
-			FiberPointer = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+		if (LockObjectHandle == null)
+			LockObjectHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 		else
 		{
-			GCHandle handle = GCHandle.FromIntPtr(new IntPtr(FiberPointer));
+			GCHandle handle = GCHandle.FromIntPtr(new IntPtr(LockObjectHandle));
 			handle.Target = value;
 		}
 	}
 
 	internal unsafe static void DestroyLockObject()
 	{
-		if (FiberPointer != null)
+		if (LockObjectHandle != null)
 		{
-			GCHandle.FromIntPtr(new IntPtr(FiberPointer)).Free();
-			FiberPointer = null;
+			GCHandle.FromIntPtr(new IntPtr(LockObjectHandle)).Free();
+			LockObjectHandle = null;
 		}
 	}
 
@@ -287,27 +287,27 @@ internal partial class Module1
 	internal static void InitializeDefaultDomain()
 	{
 		_initatexit_m();
-		ProgressStateA = CrtImplementationDetails.Progress.State.StartupSucceeded;
+		InitProgress = CrtImplementationDetails.Progress.State.StartupSucceeded;
 	}
 
 	internal static void UninitializeDefaultDomain()
 	{
 		_exit_callback();
-		ProgressStateA = CrtImplementationDetails.Progress.State.NotStarted;
+		InitProgress = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	/// <summary>The module's managed start-up: the default domain, this domain's onexit table and the unload events.</summary>
 	internal unsafe static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* c)
 	{
-		ProgressStateC = CrtImplementationDetails.Progress.State.Started;
+		LoadProgress = CrtImplementationDetails.Progress.State.Started;
 		if (CanRunInitializers())
 			ReportDefaultDomainLoadFailure(c);
 		SetHandleMessage((NativeHandle*)c, "The C++ module failed to load during appdomain initialization.\n");
 		_initatexit_app_domain();
 		RegisterUnloadEvents(c);
-		RetryCount = 1;
-		IsInitialized2 = true;
-		ProgressStateC = CrtImplementationDetails.Progress.State.StartupSucceeded;
+		LoadedFlag = 1;
+		ModuleInitialized = true;
+		LoadProgress = CrtImplementationDetails.Progress.State.StartupSucceeded;
 	}
 
 	internal static void RegisterModuleUninitializer(EventHandler handler)
@@ -362,7 +362,7 @@ internal partial class Module1
 	#region task dialog
 
 	/// <summary>Constructs the task dialog's block: the owner at +0, then a TASKDIALOGCONFIG (cbSize at +4).</summary>
-	internal unsafe static AdImpTaskDialog* amg(AdImpTaskDialog* dialog, AdTaskDialog* owner)
+	internal unsafe static AdImpTaskDialog* ConstructTaskDialogImp(AdImpTaskDialog* dialog, AdTaskDialog* owner)
 	{
 		*(int*)dialog = (int)owner;
 		*(uint*)((byte*)dialog + 4) = 96u;
@@ -370,7 +370,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Destructs the task dialog's block: its strings and both button arrays.</summary>
-	internal unsafe static void amh(AdImpTaskDialog* dialog)
+	internal unsafe static void DestroyTaskDialogImp(AdImpTaskDialog* dialog)
 	{
 		foreach (int offset in new[] { 24, 32, 36, 64, 68, 72, 76, 84 })
 		{
@@ -384,7 +384,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Takes the dialog's texts from a XAML resource dictionary entry; 1 when it was found.</summary>
-	internal unsafe static int amj(AdImpTaskDialog* dialog, char* xamlFile, char* dictionaryKey, TASKDIALOG_KEYVALUE* keyValues, int keyValueCount)
+	internal unsafe static int ImpLoadXamlWithKeyValues(AdImpTaskDialog* dialog, char* xamlFile, char* dictionaryKey, TASKDIALOG_KEYVALUE* keyValues, int keyValueCount)
 	{
 		var dictionary = new ResourceDictionary { Source = new Uri(new string(xamlFile), UriKind.RelativeOrAbsolute) };
 		string text = dictionary[new string(dictionaryKey)] as string;
@@ -408,7 +408,7 @@ internal partial class Module1
 	/// (config +84 and +88, at +88 and +92 of the block); the chosen button is kept at +100, past
 	/// the config, and returned.
 	/// </summary>
-	internal unsafe static int amm(AdImpTaskDialog* dialog, WindowHandleNative* hParent, bool* verificationChecked, int* radioButtonResult)
+	internal unsafe static int ImpShowAndGetResult(AdImpTaskDialog* dialog, WindowHandleNative* hParent, bool* verificationChecked, int* radioButtonResult)
 	{
 		int button = 0, radio = 0, verification = 0;
 		*(int*)((byte*)dialog + 8) = (int)hParent;
@@ -424,7 +424,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The text of the button the dialog was closed with, or null.</summary>
-	internal unsafe static char* ams(AdImpTaskDialog* dialog)
+	internal unsafe static char* ImpGetResultText(AdImpTaskDialog* dialog)
 	{
 		int button = *(int*)((byte*)dialog + 100);
 		foreach (int offset in new[] { 56, 44 })
@@ -439,7 +439,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Constructs the running dialog's block: owner at +0, no window at +4, the managed dialog behind a GCHandle at +8.</summary>
-	internal unsafe static AdImpActiveTaskDialog* amu(AdImpActiveTaskDialog* dialog, AdActiveTaskDialog* owner)
+	internal unsafe static AdImpActiveTaskDialog* ConstructActiveTaskDialogImp(AdImpActiveTaskDialog* dialog, AdActiveTaskDialog* owner)
 	{
 		*(int*)dialog = (int)owner;
 		*(int*)((byte*)dialog + 4) = 0;
@@ -447,7 +447,7 @@ internal partial class Module1
 		return dialog;
 	}
 
-	internal unsafe static AdMessageBoxImp* aqr(AdMessageBoxImp* box)
+	internal unsafe static AdMessageBoxImp* ConstructMessageBoxImp(AdMessageBoxImp* box)
 	{
 		*(int*)box = 0;
 		*(int*)((byte*)box + 4) = 0;

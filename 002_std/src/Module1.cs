@@ -60,40 +60,40 @@ internal partial class Module1
 
 	internal static void ResetExitFlag()
 	{
-		RetryCount = 0;
+		LoadedFlag = 0;
 	}
 
 
 	internal static void ResetExitGuard()
 	{
-		ExitCode = 0;
+		UnloadGuard = 0;
 	}
 
 
 	internal static void ClearInitFlag()
 	{
-		IsInitialized2 = false;
+		ModuleInitialized = false;
 	}
 
 
 	internal static void ResetLoadProgress()
 	{
-		ProgressStateC = CrtImplementationDetails.Progress.State.NotStarted;
+		LoadProgress = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static void ResetUnloadProgress()
 	{
-		ProgressStateB = CrtImplementationDetails.Progress.State.NotStarted;
+		UnloadProgress = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static void ResetRegistrationProgress()
 	{
-		ProgressStateD = CrtImplementationDetails.Progress.State.NotStarted;
+		RegistrationProgress = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static void ResetInitProgress()
 	{
-		ProgressStateA = CrtImplementationDetails.Progress.State.NotStarted;
+		InitProgress = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
 	internal static unsafe void ReportDefaultDomainLoadFailure(CrtImplementationDetails.LanguageSupport* c)
@@ -142,10 +142,10 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), PrePrepareMethod]
 	internal static void OnAppDomainUnload(object source, EventArgs arguments)
 	{
-		// Exchange lets only the first caller through until ResetExitGuard puts ExitCode back to
+		// Exchange lets only the first caller through until ResetExitGuard puts UnloadGuard back to
 		// 0. The count is taken before the exit callback runs, so only the caller that brings
 		// pendingExitCount to zero uninitializes the default domain.
-		if (RetryCount != 0 && System.Threading.Interlocked.Exchange(ref ExitCode, 1) == 0)
+		if (LoadedFlag != 0 && System.Threading.Interlocked.Exchange(ref UnloadGuard, 1) == 0)
 		{
 			bool flag = System.Threading.Interlocked.Decrement(ref pendingExitCount) == 0;
 
@@ -293,9 +293,9 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static ValueType GetGlobalHandleValue()
 	{
-		if (FiberPointer != null)
+		if (LockObjectHandle != null)
 		{
-			IntPtr intPtr = new IntPtr(FiberPointer);
+			IntPtr intPtr = new IntPtr(LockObjectHandle);
 
 			return (ValueType)GCHandle.FromIntPtr(intPtr);
 		}
@@ -308,7 +308,7 @@ internal partial class Module1
 	internal static bool HasHandleTarget() { bool result; if (GetLockObject() != null) { result = true; } else { result = false; } return result; }
 
 	[DebuggerStepThrough]
-	internal unsafe static void EnsureHandleAllocated() { if (!HasHandleTarget()) { object lockObject = new object(); FiberPointer = null; SetLockObject(lockObject); FiberId = 0; } FiberId = FiberId + 1; }
+	internal unsafe static void EnsureHandleAllocated() { if (!HasHandleTarget()) { object lockObject = new object(); LockObjectHandle = null; SetLockObject(lockObject); LockCount = 0; } LockCount = LockCount + 1; }
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -323,7 +323,7 @@ internal partial class Module1
 	internal static bool EnsureHandleReady() { EnsureHandleAllocated(); return HasHandleTarget(); }
 
 	[DebuggerStepThrough]
-	internal static void DecrementLockCount() { FiberId = FiberId - 1; if (FiberId == 0) { DestroyLockObject(); } }
+	internal static void DecrementLockCount() { LockCount = LockCount - 1; if (LockCount == 0) { DestroyLockObject(); } }
 
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
@@ -519,28 +519,27 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static Gdiplus.Status ack(Gdiplus.Graphics* c, Gdiplus.Brush* brush, Gdiplus.Rect* rect)
+	internal unsafe static Gdiplus.Status FillRectangle(Gdiplus.Graphics* c, Gdiplus.Brush* brush, Gdiplus.Rect* rect)
 	{
 		Gdiplus.Status result;
-		int h;
-		int t;
 		int x;
 		int y;
+		int width;
+		int height;
 
-		// The fields are read from offsets 12, 8, 4 and 0. h receives X, t receives Y, x receives
-		// width and y receives height, and they are passed in that order.
-		y = *(int*)((IntPtr)rect + 12);
-		x = *(int*)((IntPtr)rect + 8);
-		t = *(int*)((IntPtr)rect + 4);
-		h = *(int*)rect;
+		// The fields are read from offsets 12, 8, 4 and 0: height, width, Y and X.
+		height = *(int*)((IntPtr)rect + 12);
+		width = *(int*)((IntPtr)rect + 8);
+		y = *(int*)((IntPtr)rect + 4);
+		x = *(int*)rect;
 
 		Gdiplus.Status id = GdipFillRectangleI(
 		  *(int*)c,
 		  *(int*)((IntPtr)brush + 4),
-		  h,
-		  t,
 		  x,
-		  y);
+		  y,
+		  width,
+		  height);
 
 		// A failing status is stored at offset 4 of the graphics block as its last status. An Ok
 		// result leaves that earlier value in place.
@@ -558,7 +557,7 @@ internal partial class Module1
 	}
 
 	internal unsafe static Gdiplus.Status 
-		ack(Gdiplus.Graphics* c, Gdiplus.Brush* brush, int x, int y, int width, int height)
+		FillRectangle(Gdiplus.Graphics* c, Gdiplus.Brush* brush, int x, int y, int width, int height)
 	{
 		Gdiplus.Status result;
 		Gdiplus.Status id = GdipFillRectangleI(

@@ -23,7 +23,7 @@ internal partial class TimerMgr : IDisposable
 			m_pTip = pTip;
 			m_pInitialTimer = new DispatcherTimer();
 			// Initial delay comes from the shared tooltip delay, read only once here.
-			TimeSpan interval = new TimeSpan(0, 0, 0, 0, (int)Module1.sl);
+			TimeSpan interval = new TimeSpan(0, 0, 0, 0, (int)Module1.toolTipDelay);
 			m_pInitialTimer.Interval = interval;
 			m_pInitialTimer.Tick += new EventHandler(OnInitialTick);
 			m_pCheckTimer = new DispatcherTimer();

@@ -61,7 +61,7 @@ internal static unsafe class Program
         Module1.CreateTaskDialog(dialog);
         AdImpTaskDialog* imp = (AdImpTaskDialog*)(*(int*)dialog);
         Module1.SetWindowTitle(dialog, Text("Drawing"));
-        Module1.SetMainInstruction2(dialog, Text("Save the changes?"));
+        Module1.SetMainInstruction(dialog, Text("Save the changes?"));
         _TASKDIALOG_BUTTON* buttons = Block<_TASKDIALOG_BUTTON>(16);
         *(int*)buttons = 100;
         *(int*)((byte*)buttons + 4) = (int)Text("Save");
@@ -119,10 +119,10 @@ internal static unsafe class Program
         Show("K frame host released", Module1.GetFrameHost() == null ? "yes" : "no");
 
         // L. iterators over 4-byte slots
-        std.ei* list = Block<std.ei>(32);
+        std.NodeList* list = Block<std.NodeList>(32);
         *(int*)list = 0x40;
         *(int*)((byte*)list + 24) = 0x50;
-        var first = Block<std.ei.iterator>(8);
+        var first = Block<std.NodeList.iterator>(8);
         Module1.BeginIterator(list, first);
         Show("L begin iterator, empty", "node 0x" + (*(int*)((byte*)first + 4)).ToString("x") + ", " + Module1.IsEmpty(list));
 
@@ -130,7 +130,7 @@ internal static unsafe class Program
         var support = Block<CrtImplementationDetails.LanguageSupport>(4);
         Module1.CreateNativeHandle(support);
         Module1.LoadNativeModule(support);
-        Show("N module loaded", Module1.ProgressStateC + ", lock " + Module1.TryEnterHandleLock() + "/" + Module1.TryExitHandleLock());
+        Show("N module loaded", Module1.LoadProgress + ", lock " + Module1.TryEnterHandleLock() + "/" + Module1.TryExitHandleLock());
         Show("N process exit", Module1.OnProcessExit(null) + ", onexit table freed " + (Module1.onexitBegin == null));
         Module1.FreeNativeHandle(support);
         return 0;

@@ -97,7 +97,7 @@ namespace Std.Tests
             _TASKDIALOG_BUTTON* buttons = Buttons(100, "Keep", 101, "Discard");
 
             Module1.SetWindowTitle(dialog, title);
-            Module1.SetMainInstruction2(dialog, Native.Text("Save the drawing?"));
+            Module1.SetMainInstruction(dialog, Native.Text("Save the drawing?"));
             Module1.SetButtons(dialog, buttons, 2);
 
             Assert.Equal("Save", Slot(imp, 24));
@@ -205,18 +205,18 @@ namespace Std.Tests
             // The freed nodes are handed out again.
             Assert.True(Native.Block<TreeNodes._Node>(26) == leaf || Native.Block<TreeNodes._Node>(26) == leaf);
 
-            std.ei* list = Native.Block<std.ei>(32);
+            std.NodeList* list = Native.Block<std.NodeList>(32);
             *(int*)list = 0x40;
             *(int*)((byte*)list + 24) = 0x50;
-            var first = Native.Block<std.ei.iterator>(8);
-            var second = Native.Block<std.ei.iterator>(8);
+            var first = Native.Block<std.NodeList.iterator>(8);
+            var second = Native.Block<std.NodeList.iterator>(8);
             Module1.BeginIterator(list, first);
             Module1.BeginIterator(list, second);
             Assert.Equal(0x50, *(int*)((byte*)first + 4));
-            Assert.True(Module1.IsEqualConstIterator((std.ei.const_iterator*)first, (std.ei.const_iterator*)second));
+            Assert.True(Module1.IsEqualConstIterator((std.NodeList.const_iterator*)first, (std.NodeList.const_iterator*)second));
             Assert.True(Module1.IsEmpty(list));
             *(int*)((byte*)second + 4) = 0x60;
-            Assert.False(Module1.IsEqualConstIterator((std.ei.const_iterator*)first, (std.ei.const_iterator*)second));
+            Assert.False(Module1.IsEqualConstIterator((std.NodeList.const_iterator*)first, (std.NodeList.const_iterator*)second));
             Assert.True(Module1.IteratorNotEquals((NativeIterator*)first, (NativeIterator*)second));
             Assert.Throws<ArgumentException>(() => Module1.IteratorEquals((NativeIterator*)first, (NativeIterator*)Native.Block<NativeIterator>(8)));
         }
@@ -229,8 +229,8 @@ namespace Std.Tests
 
             Module1.LoadNativeModule(support);
 
-            Assert.Equal(CrtImplementationDetails.Progress.State.StartupSucceeded, Module1.ProgressStateC);
-            Assert.True(Module1.IsInitialized2);
+            Assert.Equal(CrtImplementationDetails.Progress.State.StartupSucceeded, Module1.LoadProgress);
+            Assert.True(Module1.ModuleInitialized);
             Assert.Equal("The C++ module failed to load during registration for the unload events.\n", Module1.GetHandleMessage((NativeHandle*)support));
             Assert.True(Module1.TryEnterHandleLock());
             Assert.True(Module1.TryExitHandleLock());

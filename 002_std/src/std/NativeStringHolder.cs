@@ -17,7 +17,7 @@ namespace std
 			// The string buffer sits 16 bytes into the value, which starts 8 bytes into the
 			// holder.
 			TIP_MAP_VALUE* value = (TIP_MAP_VALUE*)((byte*)holder + 8);
-			Module1.axj((LockedBuffer*)((byte*)value + 16));
+			Module1.ClearBuffer((LockedBuffer*)((byte*)value + 16));
 		}
 	}
 }

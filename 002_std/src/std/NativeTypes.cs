@@ -9,7 +9,7 @@ namespace std
 {
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 28)]
-	internal struct du
+	internal struct TipMap
 	{
 		[NativeCppClass]
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -22,17 +22,17 @@ namespace std
 	}
 
 	[NativeCppClass]
-	internal struct ed
+	internal struct TipNodeAllocator
 	{}
 
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct eb
+	internal struct BufferPointer
 	{}
 
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct ei
+	internal struct NodeList
 	{
 		[NativeCppClass]
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -106,7 +106,7 @@ namespace std
 	internal struct StringValue
 	{}
 
-	internal static class ec
+	internal static class TipMapValue
 	{
 		[NativeCppClass]
 		[StructLayout(LayoutKind.Sequential, Size = 67)]
@@ -114,7 +114,7 @@ namespace std
 		{}
 	}
 
-	internal static class ek
+	internal static class NodeListValue
 	{
 		[NativeCppClass]
 		internal struct _Node
