@@ -203,18 +203,18 @@ internal unsafe partial class Module1
         {
             // Each button entry is 8 bytes: an id at 0 and a text pointer at 4. The walk starts at
             // the first text pointer.
-            _TASKDIALOG_BUTTON* ptr = (_TASKDIALOG_BUTTON*)((long)pButtons + 0x4L);
-            uint num = nButtons;
+            _TASKDIALOG_BUTTON* textSlot = (_TASKDIALOG_BUTTON*)((long)pButtons + 0x4L);
+            uint remaining = nButtons;
             do
             {
-                uint num2 = (uint)(*(int*)((long)ptr + 0x0L));
-                if (num2 != 0u)
+                uint text = (uint)(*(int*)((long)textSlot + 0x0L));
+                if (text != 0u)
                 {
-                    DeleteArray((void*)num2);
+                    DeleteArray((void*)text);
                 }
-                ptr = (_TASKDIALOG_BUTTON*)((long)ptr + 0x8L);
-                num -= 1u;
-            } while (num > 0u);
+                textSlot = (_TASKDIALOG_BUTTON*)((long)textSlot + 0x8L);
+                remaining -= 1u;
+            } while (remaining > 0u);
         }
         DeleteArray(pButtons);
         return 1;
@@ -226,34 +226,34 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int CloneString(AdImpTaskDialog* self, char* pszVal, char** pszClone)
     {
-        uint num;
-        char* ptr;
-        char* ptr2;
-        uint num2;
-        uint num3 = (uint)(*(int*)((long)pszClone + 0x0L));
-        if (num3 != 0u)
+        uint length;
+        char* end;
+        char* clone;
+        uint lengthWithTerminator;
+        uint old = (uint)(*(int*)((long)pszClone + 0x0L));
+        if (old != 0u)
         {
-            delete((void*)num3);
+            delete((void*)old);
             *(int*)((long)pszClone + 0x0L) = 0;
         }
-        num = 0u;
+        length = 0u;
         if (pszVal != null && *(ushort*)pszVal != 0)
         {
-            ptr = pszVal;
+            end = pszVal;
             do
             {
-                ptr = (char*)((long)ptr + 0x2L);
-            } while (*(short*)((long)ptr + 0x0L) != 0);
+                end = (char*)((long)end + 0x2L);
+            } while (*(short*)((long)end + 0x0L) != 0);
             // The byte distance is halved to get the character count. For example, "OK" ends 4
-            // bytes past its start, so num is 2 and the buffer takes (2+1)*2 = 6 bytes.
-            num = (uint)(((long)ptr - (long)pszVal) >> 1);
+            // bytes past its start, so length is 2 and the buffer takes (2+1)*2 = 6 bytes.
+            length = (uint)(((long)end - (long)pszVal) >> 1);
         }
         // If doubling the size would overflow, the request is clamped to uint.MaxValue so that the
         // allocation fails instead of returning a buffer that is too small.
-        ptr2 = (char*)NewArray((((num2 = num + 0x1u) <= 0x7fffffffu) ? (num2 << 1) : uint.MaxValue));
-        wcsncpy_s(ptr2, num + 0x1u, pszVal, num);
-        *(short*)((uint)(num * 0x2u) + (long)ptr2) = 0;
-        *(int*)((long)pszClone + 0x0L) = (int)ptr2;
+        clone = (char*)NewArray((((lengthWithTerminator = length + 0x1u) <= 0x7fffffffu) ? (lengthWithTerminator << 1) : uint.MaxValue));
+        wcsncpy_s(clone, length + 0x1u, pszVal, length);
+        *(short*)((uint)(length * 0x2u) + (long)clone) = 0;
+        *(int*)((long)pszClone + 0x0L) = (int)clone;
         return 1;
     }
 
@@ -264,50 +264,50 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int InsertButton(AdImpTaskDialog* self, char* pszNewBtnText, int newBtnId, _TASKDIALOG_BUTTON** pTargetArray, int numBtnsInTargetArray)
     {
-        _TASKDIALOG_BUTTON* ptr;
-        int num;
-        _TASKDIALOG_BUTTON* ptr2 = (_TASKDIALOG_BUTTON*)(*(int*)pTargetArray);
+        _TASKDIALOG_BUTTON* textSlot;
+        int index;
+        _TASKDIALOG_BUTTON* oldButtons = (_TASKDIALOG_BUTTON*)(*(int*)pTargetArray);
         // 536870911 is the largest count whose size times 8 still fits in a uint. For example, 3
         // existing buttons plus the new one need 4*8 = 32 bytes.
-        _TASKDIALOG_BUTTON* ptr3 = (_TASKDIALOG_BUTTON*)NewArray((uint)(((uint)(numBtnsInTargetArray + 0x1) <= 536870911u) ? ((numBtnsInTargetArray + 0x1) << 3) : (-1)));
-        num = 0;
+        _TASKDIALOG_BUTTON* newButtons = (_TASKDIALOG_BUTTON*)NewArray((uint)(((uint)(numBtnsInTargetArray + 0x1) <= 536870911u) ? ((numBtnsInTargetArray + 0x1) << 3) : (-1)));
+        index = 0;
         if (0 < numBtnsInTargetArray)
         {
-            ptr = (_TASKDIALOG_BUTTON*)((long)ptr3 + 0x4L);
+            textSlot = (_TASKDIALOG_BUTTON*)((long)newButtons + 0x4L);
             // This is the fixed distance between the source and destination arrays. Adding it to
             // the destination text slot gives the matching source text pointer.
-            long num3 = (long)ptr2 - (long)ptr3;
+            long sourceOffset = (long)oldButtons - (long)newButtons;
             do
             {
-                *(int*)((long)ptr - 0x4L) = *(int*)((int)(num * 0x8) + (long)ptr2 + 0x0L);
-                *(int*)((long)ptr + 0x0L) = 0;
-                CloneString(self, (char*)(*(int*)((long)num3 + (long)ptr + 0x0L)), (char**)ptr);
-                num += 0x1;
-                ptr = (_TASKDIALOG_BUTTON*)((long)ptr + 0x8L);
-            } while (num < numBtnsInTargetArray);
+                *(int*)((long)textSlot - 0x4L) = *(int*)((int)(index * 0x8) + (long)oldButtons + 0x0L);
+                *(int*)((long)textSlot + 0x0L) = 0;
+                CloneString(self, (char*)(*(int*)(sourceOffset + (long)textSlot + 0x0L)), (char**)textSlot);
+                index += 0x1;
+                textSlot = (_TASKDIALOG_BUTTON*)((long)textSlot + 0x8L);
+            } while (index < numBtnsInTargetArray);
         }
-        *(int*)((int)(num * 0x8) + (long)ptr3 + 0x0L) = newBtnId;
-        *(int*)((int)(num * 0x8) + (long)ptr3 + 0x4L) = 0;
-        CloneString(self, pszNewBtnText, (char**)((int)(num * 0x8) + (long)ptr3 + 0x4L));
-        *(int*)((long)pTargetArray + 0x0L) = (int)ptr3;
-        if (ptr2 != null)
+        *(int*)((int)(index * 0x8) + (long)newButtons + 0x0L) = newBtnId;
+        *(int*)((int)(index * 0x8) + (long)newButtons + 0x4L) = 0;
+        CloneString(self, pszNewBtnText, (char**)((int)(index * 0x8) + (long)newButtons + 0x4L));
+        *(int*)((long)pTargetArray + 0x0L) = (int)newButtons;
+        if (oldButtons != null)
         {
             if (0u < (uint)numBtnsInTargetArray)
             {
-                _TASKDIALOG_BUTTON* ptr4 = (_TASKDIALOG_BUTTON*)((long)ptr2 + 0x4L);
-                int num4 = numBtnsInTargetArray;
+                _TASKDIALOG_BUTTON* oldTextSlot = (_TASKDIALOG_BUTTON*)((long)oldButtons + 0x4L);
+                int remaining = numBtnsInTargetArray;
                 do
                 {
-                    uint num5 = (uint)(*(int*)((long)ptr4 + 0x0L));
-                    if (num5 != 0u)
+                    uint text = (uint)(*(int*)((long)oldTextSlot + 0x0L));
+                    if (text != 0u)
                     {
-                        DeleteArray((void*)num5);
+                        DeleteArray((void*)text);
                     }
-                    ptr4 = (_TASKDIALOG_BUTTON*)((long)ptr4 + 0x8L);
-                    num4 -= 1;
-                } while ((uint)num4 > 0u);
+                    oldTextSlot = (_TASKDIALOG_BUTTON*)((long)oldTextSlot + 0x8L);
+                    remaining -= 1;
+                } while ((uint)remaining > 0u);
             }
-            DeleteArray(ptr2);
+            DeleteArray(oldButtons);
         }
         return 1;
     }
@@ -318,33 +318,33 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int CloneButtons(AdImpTaskDialog* self, _TASKDIALOG_BUTTON* pSrcButtons, _TASKDIALOG_BUTTON** pClone, int nButtons)
     {
-        _TASKDIALOG_BUTTON* ptr;
-        int num;
-        _TASKDIALOG_BUTTON* ptr2;
-        uint num2 = (uint)(*(int*)((long)pClone + 0x0L));
-        if (num2 != 0u)
+        _TASKDIALOG_BUTTON* textSlot;
+        int index;
+        _TASKDIALOG_BUTTON* clone;
+        uint old = (uint)(*(int*)((long)pClone + 0x0L));
+        if (old != 0u)
         {
-            FreeButtons(self, (_TASKDIALOG_BUTTON*)num2, (uint)nButtons);
+            FreeButtons(self, (_TASKDIALOG_BUTTON*)old, (uint)nButtons);
             *(int*)((long)pClone + 0x0L) = 0;
         }
         // The same overflow clamp as InsertButton applies. Here there is no extra slot, so for
         // nButtons = 0 the allocation is zero bytes.
-        ptr2 = (_TASKDIALOG_BUTTON*)NewArray((uint)(((uint)nButtons <= 536870911u) ? (nButtons << 3) : (-1)));
-        num = 0;
+        clone = (_TASKDIALOG_BUTTON*)NewArray((uint)(((uint)nButtons <= 536870911u) ? (nButtons << 3) : (-1)));
+        index = 0;
         if (0 < nButtons)
         {
-            ptr = (_TASKDIALOG_BUTTON*)((long)ptr2 + 0x4L);
-            long num3 = (long)pSrcButtons - (long)ptr2;
+            textSlot = (_TASKDIALOG_BUTTON*)((long)clone + 0x4L);
+            long sourceOffset = (long)pSrcButtons - (long)clone;
             do
             {
-                *(int*)((long)ptr - 0x4L) = *(int*)((int)(num * 0x8) + (long)pSrcButtons + 0x0L);
-                *(int*)((long)ptr + 0x0L) = 0;
-                CloneString(self, (char*)(*(int*)((long)num3 + (long)ptr + 0x0L)), (char**)ptr);
-                num += 0x1;
-                ptr = (_TASKDIALOG_BUTTON*)((long)ptr + 0x8L);
-            } while (num < nButtons);
+                *(int*)((long)textSlot - 0x4L) = *(int*)((int)(index * 0x8) + (long)pSrcButtons + 0x0L);
+                *(int*)((long)textSlot + 0x0L) = 0;
+                CloneString(self, (char*)(*(int*)(sourceOffset + (long)textSlot + 0x0L)), (char**)textSlot);
+                index += 0x1;
+                textSlot = (_TASKDIALOG_BUTTON*)((long)textSlot + 0x8L);
+            } while (index < nButtons);
         }
-        *(int*)((long)pClone + 0x0L) = (int)ptr2;
+        *(int*)((long)pClone + 0x0L) = (int)clone;
         return 1;
     }
 
@@ -360,23 +360,21 @@ internal unsafe partial class Module1
         }
         if (0u < nButtons)
         {
-            _TASKDIALOG_BUTTON* ptr = (_TASKDIALOG_BUTTON*)((long)pButtons + 0x4L);
-            uint num = nButtons;
+            _TASKDIALOG_BUTTON* textSlot = (_TASKDIALOG_BUTTON*)((long)pButtons + 0x4L);
+            uint remaining = nButtons;
             do
             {
-                uint num2 = (uint)(*(int*)((long)ptr + 0x0L));
+                uint text = (uint)(*(int*)((long)textSlot + 0x0L));
                 TaskDialogButton item = default(TaskDialogButton);
-                item.ButtonId = *(int*)((long)ptr - 0x4L);
-                if (num2 != 0u)
+                item.ButtonId = *(int*)((long)textSlot - 0x4L);
+                if (text != 0u)
                 {
-                    char* value;
-                    value = (char*)num2;
-                    item.ButtonText = new string(value);
+                    item.ButtonText = new string((char*)text);
                 }
                 buttons.Add(item);
-                ptr = (_TASKDIALOG_BUTTON*)((long)ptr + 0x8L);
-                num -= 1u;
-            } while (num > 0u);
+                textSlot = (_TASKDIALOG_BUTTON*)((long)textSlot + 0x8L);
+                remaining -= 1u;
+            } while (remaining > 0u);
         }
         return 1;
     }
@@ -422,40 +420,26 @@ internal unsafe partial class Module1
     /// </summary>
     internal static bool SetContentText(AdImpActiveTaskDialog* self, char* content)
     {
-        uint num = (uint)(*(int*)((long)self + 0x4L));
-        bool individualXpDialog;
-        if (num != 0u)
+        uint window = (uint)(*(int*)((long)self + 0x4L));
+        if (window != 0u)
         {
-            int num2;
-            num2 = ((SendMessageW((WindowHandleNative*)(void*)num, 0x46cu, 0u, (int)content) == 0) ? 0 : 1);
-            return ((byte)num2) != 0;
+            return SendMessageW((WindowHandleNative*)(void*)window, 0x46cu, 0u, (int)content) != 0;
         }
-        IntPtr intPtr;
-        string text = new string(content);
-        intPtr = new IntPtr(*(int*)((long)self + 0x8L));
-        ActiveTaskDialog activeTaskDialog = (ActiveTaskDialog)((GCHandle)intPtr).Target;
-        individualXpDialog = activeTaskDialog.SetContentText(text);
-        return individualXpDialog;
+        ActiveTaskDialog activeTaskDialog = (ActiveTaskDialog)((GCHandle)new IntPtr(*(int*)((long)self + 0x8L))).Target;
+        return activeTaskDialog.SetContentText(new string(content));
     }
 
     internal static bool SetMainInstruction(AdImpActiveTaskDialog* self, char* mainInstruction)
     {
-        uint num = (uint)(*(int*)((long)self + 0x4L));
-        bool individualXpDialog;
-        if (num != 0u)
+        uint window = (uint)(*(int*)((long)self + 0x4L));
+        if (window != 0u)
         {
-            int num2;
             // This uses the same message as SetContentText. Only the wParam differs, and it
             // selects which element of the dialog is updated.
-            num2 = ((SendMessageW((WindowHandleNative*)(void*)num, 0x46cu, 0x3u, (int)mainInstruction) == 0) ? 0 : 1);
-            return ((byte)num2) != 0;
+            return SendMessageW((WindowHandleNative*)(void*)window, 0x46cu, 0x3u, (int)mainInstruction) != 0;
         }
-        IntPtr intPtr;
-        string text = new string(mainInstruction);
-        intPtr = new IntPtr(*(int*)((long)self + 0x8L));
-        ActiveTaskDialog activeTaskDialog = (ActiveTaskDialog)((GCHandle)intPtr).Target;
-        individualXpDialog = activeTaskDialog.SetMainInstruction(text);
-        return individualXpDialog;
+        ActiveTaskDialog activeTaskDialog = (ActiveTaskDialog)((GCHandle)new IntPtr(*(int*)((long)self + 0x8L))).Target;
+        return activeTaskDialog.SetMainInstruction(new string(mainInstruction));
     }
 
     /// <summary>
@@ -464,24 +448,16 @@ internal unsafe partial class Module1
     /// </summary>
     internal static bool SetSettingTitle(AdImpHideableDialogSettingsDictionary* self, char* pszId, char* pszValue)
     {
-        string text;
-        IntPtr intPtr;
-        string text2;
         bool result;
         HideableDialogSettings hideableDialogSettings = null;
-        text2 = new string(pszId);
-        intPtr = new IntPtr(*(int*)((long)self + 0x0L));
-        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)intPtr).Target;
-        bool flag;
-        flag = dictionary.TryGetValue(text2, out hideableDialogSettings);
-        if (!flag)
+        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)new IntPtr(*(int*)((long)self + 0x0L))).Target;
+        if (!dictionary.TryGetValue(new string(pszId), out hideableDialogSettings))
         {
             result = false;
         }
         else
         {
-            text = new string(pszValue);
-            hideableDialogSettings.Title = text;
+            hideableDialogSettings.Title = new string(pszValue);
             result = true;
         }
         return result;
@@ -489,24 +465,16 @@ internal unsafe partial class Module1
 
     internal static bool SetSettingCategory(AdImpHideableDialogSettingsDictionary* self, char* pszId, char* pszValue)
     {
-        string text;
-        IntPtr intPtr;
-        string text2;
         bool result;
         HideableDialogSettings hideableDialogSettings = null;
-        text2 = new string(pszId);
-        intPtr = new IntPtr(*(int*)((long)self + 0x0L));
-        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)intPtr).Target;
-        bool flag;
-        flag = dictionary.TryGetValue(text2, out hideableDialogSettings);
-        if (!flag)
+        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)new IntPtr(*(int*)((long)self + 0x0L))).Target;
+        if (!dictionary.TryGetValue(new string(pszId), out hideableDialogSettings))
         {
             result = false;
         }
         else
         {
-            text = new string(pszValue);
-            hideableDialogSettings.Category = text;
+            hideableDialogSettings.Category = new string(pszValue);
             result = true;
         }
         return result;
@@ -514,24 +482,16 @@ internal unsafe partial class Module1
 
     internal static bool SetSettingApplication(AdImpHideableDialogSettingsDictionary* self, char* pszId, char* pszValue)
     {
-        string text;
-        IntPtr intPtr;
-        string text2;
         bool result;
         HideableDialogSettings hideableDialogSettings = null;
-        text2 = new string(pszId);
-        intPtr = new IntPtr(*(int*)((long)self + 0x0L));
-        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)intPtr).Target;
-        bool flag;
-        flag = dictionary.TryGetValue(text2, out hideableDialogSettings);
-        if (!flag)
+        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)new IntPtr(*(int*)((long)self + 0x0L))).Target;
+        if (!dictionary.TryGetValue(new string(pszId), out hideableDialogSettings))
         {
             result = false;
         }
         else
         {
-            text = new string(pszValue);
-            hideableDialogSettings.Application = text;
+            hideableDialogSettings.Application = new string(pszValue);
             result = true;
         }
         return result;
@@ -539,24 +499,16 @@ internal unsafe partial class Module1
 
     internal static bool SetSettingPreview(AdImpHideableDialogSettingsDictionary* self, char* pszId, char* pszValue)
     {
-        string text;
-        IntPtr intPtr;
-        string text2;
         bool result;
         HideableDialogSettings hideableDialogSettings = null;
-        text2 = new string(pszId);
-        intPtr = new IntPtr(*(int*)((long)self + 0x0L));
-        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)intPtr).Target;
-        bool flag;
-        flag = dictionary.TryGetValue(text2, out hideableDialogSettings);
-        if (!flag)
+        Dictionary<string, HideableDialogSettings> dictionary = (Dictionary<string, HideableDialogSettings>)((GCHandle)new IntPtr(*(int*)((long)self + 0x0L))).Target;
+        if (!dictionary.TryGetValue(new string(pszId), out hideableDialogSettings))
         {
             result = false;
         }
         else
         {
-            text = new string(pszValue);
-            hideableDialogSettings.Preview = text;
+            hideableDialogSettings.Preview = new string(pszValue);
             result = true;
         }
         return result;
@@ -662,7 +614,6 @@ internal unsafe partial class Module1
     internal static int TaskDialogCallbackVista(WindowHandleNative* hwnd, uint msg, uint wParam, int lParam, int lpRefData)
     {
         int result;
-        int num;
         // Without a reference pointer there is no dialog to handle the message, so a failure
         // HRESULT is returned instead of calling through.
         if (lpRefData == 0)
@@ -671,8 +622,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            num = (HandleTaskDialogCallback((AdImpTaskDialog*)lpRefData, hwnd, msg, wParam, lParam) ? 1 : 0);
-            result = num;
+            result = HandleTaskDialogCallback((AdImpTaskDialog*)lpRefData, hwnd, msg, wParam, lParam) ? 1 : 0;
         }
         return result;
     }
@@ -684,9 +634,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static void FreeHandleSlot(ActiveDialogHandle* self)
     {
-        IntPtr intPtr;
-        intPtr = new IntPtr(*(int*)((long)self + 0x0L));
-        GCHandle handle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)new IntPtr(*(int*)((long)self + 0x0L));
         handle.Free();
         *(int*)((long)self + 0x0L) = 0;
         return;
@@ -694,9 +642,7 @@ internal unsafe partial class Module1
 
     internal static void FreeWcharHandle(StringToWchar* self)
     {
-        IntPtr intPtr;
-        intPtr = new IntPtr(*(int*)((long)self + 0x4L));
-        GCHandle handle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)new IntPtr(*(int*)((long)self + 0x4L));
         handle.Free();
         *(int*)((long)self + 0x4L) = 0;
         return;
@@ -719,12 +665,11 @@ internal unsafe partial class Module1
     internal static bool CompareTipKeys(TIP_KEY_COMP* self, TIP_MAP_KEY* key1, TIP_MAP_KEY* key2)
     {
         bool result;
-        uint num;
-        uint num2 = (uint)(*(int*)((long)key1 + 0x0L));
-        num = (uint)(*(int*)((long)key2 + 0x0L));
-        if (num2 != num)
+        uint first1 = (uint)(*(int*)((long)key1 + 0x0L));
+        uint first2 = (uint)(*(int*)((long)key2 + 0x0L));
+        if (first1 != first2)
         {
-            result = (num2 < num);
+            result = (first1 < first2);
             return result;
         }
         result = (((uint)(*(int*)((long)key1 + 0x4L)) < (uint)(*(int*)((long)key2 + 0x4L))) ? true : false);
@@ -737,8 +682,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void ReleaseTipEntry(std.NativeStringHolder* self)
     {
-        TIP_MAP_VALUE* value;
-        value = (TIP_MAP_VALUE*)((long)self + 0x8L);
+        TIP_MAP_VALUE* value = (TIP_MAP_VALUE*)((long)self + 0x8L);
         ClearBuffer((LockedBuffer*)((long)value + 0x10L));
         return;
     }
@@ -769,13 +713,12 @@ internal unsafe partial class Module1
 
     internal static int PlayVideoClip(AdImpToolTip* self)
     {
-        bool flag;
-        flag = false;
+        bool played = false;
         if (((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target != null)
         {
-            flag = ((ToolTip)((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target).PlayVideoToolClip();
+            played = ((ToolTip)((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target).PlayVideoToolClip();
         }
-        return flag ? 1 : 0;
+        return played ? 1 : 0;
     }
 
     /// <summary>
@@ -889,12 +832,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int SetToolTipMaxWidth(AdImpToolTip* self, int iWidth)
     {
-        double num;
+        double previousWidth;
         if (((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target != null)
         {
-            num = ((FrameworkElement)((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target).MaxWidth;
+            previousWidth = ((FrameworkElement)((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target).MaxWidth;
             ((FrameworkElement)((GCHandle)new IntPtr(*(int*)((long)self + 0x18L))).Target).MaxWidth = (double)iWidth;
-            return (int)num;
+            return (int)previousWidth;
         }
         return 0;
     }
