@@ -134,7 +134,7 @@ internal static partial class Module1
         // rather than a dead handle.
         System.Runtime.InteropServices.GCHandle gcHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)c);
         gcHandle.Free();
-        ((uint*)c)[0] = (uint)0;
+        ((uint*)c)[0] = 0u;
         return;
     }
     [System.Diagnostics.DebuggerStepThrough()]
@@ -156,7 +156,7 @@ internal static partial class Module1
     {
         System.Runtime.InteropServices.GCHandle gcHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)c);
         gcHandle.Free();
-        ((uint*)c)[0] = (uint)0;
+        ((uint*)c)[0] = 0u;
         return;
     }
     [System.Diagnostics.DebuggerStepThrough()]
@@ -188,7 +188,7 @@ internal static partial class Module1
     {
         System.Runtime.InteropServices.GCHandle gcHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)c);
         gcHandle.Free();
-        ((uint*)c)[0] = (uint)0;
+        ((uint*)c)[0] = 0u;
         return;
     }
     /// <summary>
@@ -280,39 +280,39 @@ internal static partial class Module1
     /// </summary>
     internal static int ConvertButtons(Autodesk.UICore.AdMessageBox.StandardButton btn)
     {
-        int num = 0;
-        int num1 = 0;
+        int result = 0;
+        int bit = 0;
         do
         {
-            if (((1 << num1) & (int)btn) != 0)
+            if (((1 << bit) & (int)btn) != 0)
             {
                 switch ((int)btn)
                 {
                     case 1:
-                        num = num | 1;
+                        result = result | 1;
                         break;
                     case 2:
-                        num = num | 2;
+                        result = result | 2;
                         break;
                     case 4:
-                        num = num | 4;
+                        result = result | 4;
                         break;
                     case 8:
-                        num = num | 8;
+                        result = result | 8;
                         break;
                     case 16:
-                        num = num | 16;
+                        result = result | 16;
                         break;
                     case 32:
-                        num = num | 32;
+                        result = result | 32;
                         break;
                     default:
                         return (int)btn;
                 }
             }
-            num1 = num1 + 1;
-        } while (num1 < 32);
-        return num;
+            bit = bit + 1;
+        } while (bit < 32);
+        return result;
     }
     /// <summary>
     /// Copies each set flag bit from 1 to 32. Any set bit above 32 returns the input whole. In both
@@ -320,40 +320,40 @@ internal static partial class Module1
     /// </summary>
     internal static int ConvertButtons(int btn)
     {
-        int num = 0;
-        int num1 = 0;
+        int result = 0;
+        int bit = 0;
         do
         {
-            int num2 = 1 << num1;
-            if ((num2 & btn) != 0)
+            int mask = 1 << bit;
+            if ((mask & btn) != 0)
             {
-                switch (num2)
+                switch (mask)
                 {
                     case 1:
-                        num = num | 1;
+                        result = result | 1;
                         break;
                     case 2:
-                        num = num | 2;
+                        result = result | 2;
                         break;
                     case 4:
-                        num = num | 4;
+                        result = result | 4;
                         break;
                     case 8:
-                        num = num | 8;
+                        result = result | 8;
                         break;
                     case 16:
-                        num = num | 16;
+                        result = result | 16;
                         break;
                     case 32:
-                        num = num | 32;
+                        result = result | 32;
                         break;
                     default:
                         return btn;
                 }
             }
-            num1 = num1 + 1;
-        } while (num1 < 32);
-        return num;
+            bit = bit + 1;
+        } while (bit < 32);
+        return result;
     }
     /// <summary>
     /// With dest null, returns the length src would need, excluding the terminator, or 0 for a null
@@ -363,41 +363,41 @@ internal static partial class Module1
     {
         if (dest == null)
         {
-            uint num1;
+            uint length;
             if (src != null)
             {
-                char* chrPtr = src;
-                while (*chrPtr != '\0')
+                char* end = src;
+                while (*end != '\0')
                 {
-                    chrPtr = chrPtr + 1;
+                    end = end + 1;
                 }
-                num1 = (uint)(chrPtr - src);
+                length = (uint)(end - src);
             }
             else
             {
-                num1 = 0;
+                length = 0;
             }
-            return num1;
+            return length;
         }
         if (src != null && *src != '\0' && count != 0u)
         {
-            char* chrPtr1 = src;
-            while (*chrPtr1 != '\0')
+            char* end = src;
+            while (*end != '\0')
             {
-                chrPtr1 = chrPtr1 + 1;
+                end = end + 1;
             }
-            uint num = (uint)(chrPtr1 - src);
+            uint length = (uint)(end - src);
             // Truncates to leave room for the terminator. For example, "abcdef" (length 6) with
             // count 4 copies "abc", writes dest[3]=0 and returns 3.
-            if (count > 0u && count <= num)
+            if (count > 0u && count <= length)
             {
-                num = count - 1u;
+                length = count - 1u;
             }
             // When count exceeds the source length, the whole string is copied and its length
             // returned.
-            wcsncpy_s(dest, count, src, num);
-            dest[num] = '\0';
-            return num;
+            wcsncpy_s(dest, count, src, length);
+            dest[length] = '\0';
+            return length;
         }
         *dest = '\0';
         return 0;
@@ -408,16 +408,16 @@ internal static partial class Module1
     /// </summary>
     internal static int CountSetBits(int bits)
     {
-        int num;
-        int num1 = 0;
-        for (num = 0; num < 32; num = num + 1)
+        int bit;
+        int count = 0;
+        for (bit = 0; bit < 32; bit = bit + 1)
         {
-            if (((1 << num) & bits) != 0)
+            if (((1 << bit) & bits) != 0)
             {
-                num1 = num1 + 1;
+                count = count + 1;
             }
         }
-        return num1;
+        return count;
     }
     internal static unsafe IMessageBox* CreateMessageBox(MessageBoxProvider* c)
     {
@@ -558,7 +558,7 @@ internal static partial class Module1
             // Runs the teardown before the memory is freed and the slot cleared.
             DestroyTaskDialogImp(dialog);
             delete(dialog);
-            ((uint*)c)[0] = (uint)0;
+            ((uint*)c)[0] = 0u;
             return;
         }
     }
@@ -732,9 +732,9 @@ internal static partial class Module1
             // Doing it in the other order would leak the handle.
             System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)handlePtr);
             handle.Free();
-            ((uint*)handlePtr)[0] = (uint)0;
+            ((uint*)handlePtr)[0] = 0u;
             delete(dialog);
-            ((uint*)c)[0] = (uint)0;
+            ((uint*)c)[0] = 0u;
             return;
         }
     }

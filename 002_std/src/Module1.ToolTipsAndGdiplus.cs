@@ -149,21 +149,21 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint ComposeHelpContextId(uint dwContextId, LockedBuffer* contextHelpPrefix)
 	{
-		uint num = (ushort)dwContextId;
-		int num2 = 0;
+		uint lowWord = (ushort)dwContextId;
+		int skipPrefix = 0;
 		// Unsigned wrap makes 0 fail this test, so only 1..9 match.
-		if ((num - 1u) <= 8u)
+		if ((lowWord - 1u) <= 8u)
 		{
-			dwContextId = (num | 0x80000000u);
-			num2 = 1;
+			dwContextId = (lowWord | 0x80000000u);
+			skipPrefix = 1;
 		}
 		uint result = dwContextId;
-		if (num2 == 0 && !IsBufferEmpty(contextHelpPrefix))
+		if (skipPrefix == 0 && !IsBufferEmpty(contextHelpPrefix))
 		{
-			uint num3 = (uint)(*GetBufferCharAt(contextHelpPrefix, 0u) << 8);
-			num3 = ((uint)(*GetBufferCharAt(contextHelpPrefix, 1u) | num3) << 8);
-			uint num4 = (uint)((uint)(*GetBufferCharAt(contextHelpPrefix, 2u) | num3) << 8);
-			result = ((uint)(*GetBufferCharAt(contextHelpPrefix, 3u) | num4) ^ dwContextId);
+			uint packed = (uint)(*GetBufferCharAt(contextHelpPrefix, 0u) << 8);
+			packed = ((uint)(*GetBufferCharAt(contextHelpPrefix, 1u) | packed) << 8);
+			packed = (uint)((uint)(*GetBufferCharAt(contextHelpPrefix, 2u) | packed) << 8);
+			result = ((uint)(*GetBufferCharAt(contextHelpPrefix, 3u) | packed) ^ dwContextId);
 		}
 		return result;
 	}
@@ -172,21 +172,21 @@ internal partial class Module1
 	internal unsafe static bool IteratorEquals(NativeIterator* iterator, NativeIterator* right)
 	{
 		// The first word identifies the owning container; this sentinel skips the ownership check.
-		uint num = *(uint*)iterator;
-		if (num != uint.MaxValue - 3u)
+		uint container = *(uint*)iterator;
+		if (container != uint.MaxValue - 3u)
 		{
-			int num2;
-			if (num != 0u)
+			int owned;
+			if (container != 0u)
 			{
-				num2 = 1;
+				owned = 1;
 			}
 			else
 			{
-				num2 = 0;
+				owned = 0;
 			}
 			// Comparing iterators from different or no containers goes to the invalid-parameter
 			// handler before the positions are compared.
-			if (num2 == 0 || num != *(uint*)right)
+			if (owned == 0 || container != *(uint*)right)
 			{
 				_invalid_parameter_noinfo();
 			}
@@ -197,19 +197,19 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorNotEquals(NativeIterator* iterator, NativeIterator* right)
 	{
-		uint num = *(uint*)iterator;
-		if (num != uint.MaxValue - 3u)
+		uint container = *(uint*)iterator;
+		if (container != uint.MaxValue - 3u)
 		{
-			int num2;
-			if (num != 0u)
+			int owned;
+			if (container != 0u)
 			{
-				num2 = 1;
+				owned = 1;
 			}
 			else
 			{
-				num2 = 0;
+				owned = 0;
 			}
-			if (num2 == 0 || num != *(uint*)right)
+			if (owned == 0 || container != *(uint*)right)
 			{
 				_invalid_parameter_noinfo();
 			}

@@ -147,11 +147,11 @@ internal partial class Module1
 		// pendingExitCount to zero uninitializes the default domain.
 		if (LoadedFlag != 0 && System.Threading.Interlocked.Exchange(ref UnloadGuard, 1) == 0)
 		{
-			bool flag = System.Threading.Interlocked.Decrement(ref pendingExitCount) == 0;
+			bool lastExit = System.Threading.Interlocked.Decrement(ref pendingExitCount) == 0;
 
 			_app_exit_callback();
 
-			if (flag)
+			if (lastExit)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -167,11 +167,11 @@ internal partial class Module1
 			// The decrement mirrors the increment in LoadNativeModule, and the domain is torn down
 			// only when this was the last pending load. Any exception thrown during this cleanup
 			// is wrapped together with the original load failure.
-			bool flag = System.Threading.Interlocked.Decrement(ref pendingExitCount) == 0;
+			bool lastExit = System.Threading.Interlocked.Decrement(ref pendingExitCount) == 0;
 
 			RaiseAppExit();
 
-			if (flag)
+			if (lastExit)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -189,9 +189,9 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), DebuggerStepThrough]
 	internal unsafe static void LoadNativeModule(CrtImplementationDetails.LanguageSupport* c)
 	{
-		bool flag = false;
-		// The increment sits in the finally of an empty try so that it and setting flag are not
-		// split by an asynchronous exception. The catch blocks rely on flag being true exactly
+		bool counted = false;
+		// The increment sits in the finally of an empty try so that it and setting counted are not
+		// split by an asynchronous exception. The catch blocks rely on counted being true exactly
 		// when pendingExitCount was raised, so they undo it only then.
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
@@ -210,14 +210,14 @@ internal partial class Module1
 			{
 				System.Threading.Interlocked.Increment(ref pendingExitCount);
 
-				flag = true;
+				counted = true;
 			}
 
 			InitializeLanguageSupport(c);
 		}
 		catch (System.Exception ex)
 		{
-			if (flag)
+			if (counted)
 			{
 				ReleaseAndNotify(c, ex);
 			}
@@ -226,7 +226,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (counted)
 			{
 				ReleaseAndNotify(c, null);
 			}
@@ -283,8 +283,7 @@ internal partial class Module1
 	}
 
 	internal unsafe static string GetHandleMessage(NativeHandle* c) { 
-		System.IntPtr intPtr = new System.IntPtr(*(int*)c); 
-		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)intPtr; 
+		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)c); 
 		// The target must be a string or null, because any other type makes this cast throw.
 		return (string)gchandle.Target; 
 	}
@@ -295,9 +294,7 @@ internal partial class Module1
 	{
 		if (LockObjectHandle != null)
 		{
-			IntPtr intPtr = new IntPtr(LockObjectHandle);
-
-			return (ValueType)GCHandle.FromIntPtr(intPtr);
+			return (ValueType)GCHandle.FromIntPtr(new IntPtr(LockObjectHandle));
 		}
 
 		return null;
@@ -305,7 +302,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool HasHandleTarget() { bool result; if (GetLockObject() != null) { result = true; } else { result = false; } return result; }
+	internal static bool HasHandleTarget() { return GetLockObject() != null; }
 
 	[DebuggerStepThrough]
 	internal unsafe static void EnsureHandleAllocated() { if (!HasHandleTarget()) { object lockObject = new object(); LockObjectHandle = null; SetLockObject(lockObject); LockCount = 0; } LockCount = LockCount + 1; }
@@ -601,11 +598,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool TreeIteratorEquals(std.HandleButtonMap.const_iterator* c, std.HandleButtonMap.const_iterator* _Right)
 	{
-		uint h;
+		uint container = *(uint*)c;
 
-		h = *(uint*)c;
-
-		if (h == 0 || h != *(uint*)_Right)
+		if (container == 0 || container != *(uint*)_Right)
 			_invalid_parameter_noinfo();
 
 		return *(int*)((IntPtr)c + 4) == *(int*)((IntPtr)_Right + 4);
@@ -614,10 +609,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool TreeIteratorNotEqual(std.HandleButtonMap.const_iterator* c, std.HandleButtonMap.const_iterator* _Right)
 	{
-		uint h;
-
-		h = *(uint*)c;
-		if (h == 0 || h != *(uint*)_Right)
+		uint container = *(uint*)c;
+		if (container == 0 || container != *(uint*)_Right)
 			_invalid_parameter_noinfo();
 
 		return *(int*)((IntPtr)c + 4) != *(int*)((IntPtr)_Right + 4);
