@@ -6,10 +6,10 @@ using REX.ContentGenerator.Families;
 
 namespace REX.ImportExport.Steel
 {
-    #region SteelExtential Interface
+    #region SteelExtension Interface
 
     /// <summary>
-    /// Declares IREXExtential,  ISteelExtensionObject and IREXThisExtension.
+    /// Declares IREXExtension, ISteelExtensionObject and IREXThisExtension.
     /// </summary>
     public interface ISteelExtension : IREXExtension, ISteelExtensionObject, IREXThisExtension
     {
@@ -27,7 +27,7 @@ namespace REX.ImportExport.Steel
 
     #endregion
 
-    #region SteelExtentialObj Interface
+    #region SteelExtensionObject Interface
 
     /// <summary>
     /// Declares IREXThisExtension.

@@ -4,7 +4,7 @@ using REX.Common.Geometry;
 
 namespace REX.ImportExport.Steel
 {
-    #region MeMberBase
+    #region MemberBase
     /// <summary>
     /// Declares  functions that should be implemented by all member objects
     /// </summary>

@@ -23,12 +23,7 @@ namespace REX.ImportExport.Steel
 
         public static REXData TryGetData(StreamingContext context)
         {
-            var tryGetData = new Func<object, REXData>(o =>
-            {
-                var data = (o as REXData);
-
-                return data;
-            });
+            var tryGetData = new Func<object, REXData>(o => o as REXData);
 
             var rexData = tryGetData(context.Context);
             if (rexData == null)
@@ -164,7 +159,7 @@ namespace REX.ImportExport.Steel
 
         public SteelExtension SteelExtension
         {
-            get => (SteelExtension)(object)this.ThisExtension;
+            get => (SteelExtension)this.ThisExtension;
         }
 
         private List<SteelMemberFrame> steelFrameMembers;

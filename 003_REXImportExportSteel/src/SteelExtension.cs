@@ -19,8 +19,6 @@ namespace REX.ImportExport.Steel
     /// </summary>
     public class SteelExtension : REXExtension
     {
-        Autodesk.Revit.DB.Document document;
-
         /// <summary>
         /// Konstruktor rozszerzenia wtyczki.
         /// </summary>
@@ -86,9 +84,7 @@ namespace REX.ImportExport.Steel
         /// </summary>
         public override bool Create()
         {
-            bool result = base.Create();
-            
-            return result;
+            return base.Create();
         }
 
         /// <summary>
@@ -200,7 +196,7 @@ namespace REX.ImportExport.Steel
         public virtual IDictionary<string, REXFamilyType_Material> GetMaterials(IEnumerable<string> names, string databasePath)
         {
             Dictionary<string, REXFamilyType_Material> result = new Dictionary<string, REXFamilyType_Material>();
-            List<string> names2 = new List<string>();
+            List<string> namesNotFound = new List<string>();
 
             foreach (string name in names)
             {
@@ -211,12 +207,12 @@ namespace REX.ImportExport.Steel
                 if (type != null)
                     result.Add(name, type);
                 else
-                    names2.Add(name);
+                    namesNotFound.Add(name);
             }
 
-            if (names2.Count > 0)
+            if (namesNotFound.Count > 0)
             {
-                IDictionary<string, REXFamilyType_Material> dictionary = MapMaterials(names2);
+                IDictionary<string, REXFamilyType_Material> dictionary = MapMaterials(namesNotFound);
 
                 foreach (var pair in dictionary)
                 {
@@ -273,8 +269,7 @@ namespace REX.ImportExport.Steel
         public virtual IDictionary<string, REXFamilyType> MapFamilies(IEnumerable<string> names)
         {
             // Without a product handler, unmapped names are simply dropped from the result.
-            IDictionary<string, REXFamilyType> dictionary = this.SteelExtensionProduct != null ? this.SteelExtensionProduct.MapFamilies(names) : new Dictionary<string, REXFamilyType>(0);
-            return dictionary;
+            return this.SteelExtensionProduct != null ? this.SteelExtensionProduct.MapFamilies(names) : new Dictionary<string, REXFamilyType>(0);
         }
 
         /// <summary>
@@ -284,8 +279,7 @@ namespace REX.ImportExport.Steel
         /// <param name="names">Kolekcja łańcuchów tekstowych reprezentujących nazwy typów materiałów.</param>
         public virtual IDictionary<string, REXFamilyType_Material> MapMaterials(IEnumerable<string> names)
         {
-            IDictionary<string, REXFamilyType_Material> dictionary = this.SteelExtensionProduct != null ? this.SteelExtensionProduct.MapMaterials(names) : new Dictionary<string, REXFamilyType_Material>(0);
-            return dictionary;
+            return this.SteelExtensionProduct != null ? this.SteelExtensionProduct.MapMaterials(names) : new Dictionary<string, REXFamilyType_Material>(0);
         }
         #endregion
 
@@ -294,7 +288,7 @@ namespace REX.ImportExport.Steel
         /// <summary>
         /// Read again on every access, so it follows the document that is currently active.
         /// </summary>
-        public Autodesk.Revit.DB.Document ActiveDocument { get { document = Revit.ActiveDocument; return document; } }
+        public Autodesk.Revit.DB.Document ActiveDocument { get { return Revit.ActiveDocument; } }
         public REXFamilyConverter FamilyConverter { get; protected set; }
         public IREXExtension ExtensionRef { get; protected set; }
         protected REXData DataRef { get { return SteelData; } }

@@ -32,7 +32,7 @@ namespace REX.ImportExport.Steel
 
         public SteelExtension SteelExtension
         {
-            get => (SteelExtension)(object)this.ThisExtension;
+            get => (SteelExtension)this.ThisExtension;
         }
     }
 }

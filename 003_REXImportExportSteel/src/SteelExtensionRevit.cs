@@ -72,7 +72,7 @@ namespace REX.ImportExport.Steel
 
         #endregion
 
-        #region ISTtExtension Members
+        #region IREXExtension Members
 
         public virtual void OnActivateLayout(REXLayoutItem LItem, bool Activate) { }
         public virtual bool OnCanActivateLayout(REXLayoutItem LItem) { return true; }

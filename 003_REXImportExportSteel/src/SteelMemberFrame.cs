@@ -96,7 +96,7 @@ namespace REX.ImportExport.Steel
         }
         #endregion  
 
-        #region New Methodws
+        #region New Methods
         protected override void InitializeSteelMember()
         {
             // The Revit product is created only when running in Revit. In any other host this

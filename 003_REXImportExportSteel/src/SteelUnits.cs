@@ -27,9 +27,7 @@ namespace REX.ImportExport.Steel
         {
             // Converts through the shared unit settings for the current product type, so the
             // result follows the active product's length units.
-            double value2 = ThisExtension.Units.Interface(value, REXUnits.EnumUnits.BaseDistance, ThisContext.Product.Type);
-
-            return value2;
+            return ThisExtension.Units.Interface(value, REXUnits.EnumUnits.BaseDistance, ThisContext.Product.Type);
         }
 
         /// <summary>
@@ -39,9 +37,7 @@ namespace REX.ImportExport.Steel
         /// <returns>Przeskalowana wartość.</returns>
         public double InterfaceToBaseLength(double value)
         {
-            double value2 = ThisExtension.Units.Base(value, REXUnits.EnumUnits.BaseDistance, ThisContext.Product.Type);
-
-            return value2;
+            return ThisExtension.Units.Base(value, REXUnits.EnumUnits.BaseDistance, ThisContext.Product.Type);
         }
 
         /// <summary>
@@ -53,9 +49,7 @@ namespace REX.ImportExport.Steel
         {
             // Multiplies degrees by pi/180, so 180 becomes about 3.1416; despite the method name,
             // the output is in radians.
-            double value2 = value * Math.PI / 180;
-
-            return value2;
+            return value * Math.PI / 180;
         }
         /// <summary>
         /// Metoda konwertuje podaną wartość z jednostek aplikacyjnych dla kątów na Base.
@@ -65,8 +59,7 @@ namespace REX.ImportExport.Steel
         public double InterfaceToBaseAngle(double value)
         {
             // Inverse of the method above: radians times 180/pi, so pi/2 becomes 90.
-            double value2 = value * 180 / Math.PI;
-            return value2;
+            return value * 180 / Math.PI;
         }
         #endregion //members
     }
