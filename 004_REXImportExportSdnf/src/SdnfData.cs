@@ -94,7 +94,7 @@ namespace REX.ImportExport.Sdnf
 
         public SdnfExtension SdnfExtension
         {
-            get { return (SdnfExtension)(object)ThisExtension; }
+            get { return (SdnfExtension)ThisExtension; }
         }
     }
 }

@@ -46,8 +46,7 @@ namespace REX.ImportExport.Sdnf
 
         public override bool Create()
         {
-            bool state = base.Create();
-            return state;
+            return base.Create();
         }
 
         public override void Setup()
@@ -70,17 +69,16 @@ namespace REX.ImportExport.Sdnf
 
 
         /// <summary>
-        /// The casts go through object, so a wrong runtime type throws InvalidCastException instead
-        /// of failing at compile time.
+        /// The casts throw InvalidCastException when the object has another runtime type.
         /// </summary>
         public REX.ImportExport.Sdnf.Revit.SdnfExtensionRevit SdnfExtensionRevit
         {
-            get { return (REX.ImportExport.Sdnf.Revit.SdnfExtensionRevit)(object)ExtensionRef; }
+            get { return (REX.ImportExport.Sdnf.Revit.SdnfExtensionRevit)ExtensionRef; }
         }
 
         public SdnfData SdnfData
         {
-            get { return (SdnfData)(object)SteelData; }
+            get { return (SdnfData)SteelData; }
         }
 
         public REX.ImportExport.Sdnf.Resources.Dialogs.SdnfSubControl SdnfSubControl { get; protected set; }
@@ -92,7 +90,7 @@ namespace REX.ImportExport.Sdnf
         /// </summary>
         public SdnfUnits SdnfUnits
         {
-            get { return (SdnfUnits)(object)SteelUnits; }
+            get { return (SdnfUnits)SteelUnits; }
         }
 
         public SdnfVersion SdnfVersionMode { get; set; }

@@ -114,7 +114,7 @@ namespace REX.ImportExport.Sdnf {
         /// The cast goes through object because ThisExtension's static type does not convert to
         /// SdnfExtension directly.
         /// </summary>
-        public SdnfExtension SdnfExtension { get { return (SdnfExtension)(object)ThisExtension; } }
+        public SdnfExtension SdnfExtension { get { return (SdnfExtension)ThisExtension; } }
     }
 
 }
