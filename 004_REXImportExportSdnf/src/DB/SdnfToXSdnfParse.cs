@@ -41,14 +41,14 @@ namespace REX.ImportExport.Sdnf.DB
         {
             Regex reId = new Regex("^Packet (?<Id>[0-9]+)");
             string strReplacePacket = "<Packet Id=\"{0}\">";
-            string strLastUppercaseP = "</Packet>";
-            Regex singleLin = new Regex("#.*");
+            string strPacketEnd = "</Packet>";
+            Regex comment = new Regex("#.*");
             string strReplaceSingleLine = " <Comment>{0}</Comment> ";
             Regex whiteSpace = new Regex("^\\s*$");
             string strReplaceSpace = " {0}  ";
-            Regex double_exponent = new Regex("(?<Value>\"[\\S]*[\\s]*[^\"]*\") | (?<Value>[a-zA-Z]+[']*[.]?[\\d]* ) | (?<Value>[\\-]?[\\d]*.[\\d]+e?E?[\\-]?[\\d]* ) | (?<Value>[\\-]?[\\d]+[']* )");
+            Regex valueItem = new Regex("(?<Value>\"[\\S]*[\\s]*[^\"]*\") | (?<Value>[a-zA-Z]+[']*[.]?[\\d]* ) | (?<Value>[\\-]?[\\d]*.[\\d]+e?E?[\\-]?[\\d]* ) | (?<Value>[\\-]?[\\d]+[']* )");
             string strReplaceNumber = "<Item_{1}>{0}</Item_{1}>";
-            int INT_Id = 0;
+            int recordId = 0;
             string strTagTXSDNF = "<Record Id=\"{0}\">{1}</Record>";
             string strModValue = string.Empty;
             string strSubVal = string.Empty;
@@ -65,7 +65,7 @@ namespace REX.ImportExport.Sdnf.DB
             while (line != null)
             {
                 strSubVal = string.Empty;
-                int int_count = 1;
+                int itemNumber = 1;
                 line = line.Trim();
                 // The ampersand is replaced because a bare '&' would make the generated XML
                 // invalid.
@@ -75,9 +75,9 @@ namespace REX.ImportExport.Sdnf.DB
                 // restarts record ids at 1.
                 if (m.Success)
                 {
-                    stringBuilder.AppendLine(strLastUppercaseP);
+                    stringBuilder.AppendLine(strPacketEnd);
                     stringBuilder.AppendLine(string.Format(strReplacePacket, m.Groups["Id"]));
-                    INT_Id = 1;
+                    recordId = 1;
                 }
                 else
                 {
@@ -87,7 +87,7 @@ namespace REX.ImportExport.Sdnf.DB
                     line = line.Replace(" ", "   ");
                     line = string.Format(strReplaceSpace, line);
 
-                    MatchCollection matchComments = singleLin.Matches(line);
+                    MatchCollection matchComments = comment.Matches(line);
 
                     foreach (Match match in matchComments)
                     {
@@ -96,25 +96,25 @@ namespace REX.ImportExport.Sdnf.DB
                         // Comment and blank lines step the id back before the append and increment
                         // below. The next data line therefore reuses the same id; for example, at
                         // id 3 a comment gets Record 2 and the next data line still gets 3.
-                        INT_Id--;
+                        recordId--;
                     }
 
                     MatchCollection matchesSpace = whiteSpace.Matches(line);
                     foreach (Match match in matchesSpace)
                     {
                         line = line.Replace(line, string.Empty);
-                        INT_Id--;
+                        recordId--;
                     }
                     // Only lines without a comment are split into Item_1, Item_2 and so on.
                     // Comment lines keep their text inside a Comment element.
                     if (!line.Contains("<Comment>") || !line.Contains("</Comment>"))
                     {
-                        MatchCollection valueMatches = double_exponent.Matches(line);
+                        MatchCollection valueMatches = valueItem.Matches(line);
                         foreach (Match valueMatch in valueMatches)
                         {
                             strModValue = valueMatch.Value;
-                            strSubVal += strModValue.Replace(strModValue, string.Format(strReplaceNumber, strModValue, int_count));
-                            int_count++;
+                            strSubVal += strModValue.Replace(strModValue, string.Format(strReplaceNumber, strModValue, itemNumber));
+                            itemNumber++;
                         }
                         line = strSubVal;
                     }
@@ -132,16 +132,16 @@ namespace REX.ImportExport.Sdnf.DB
 
                     line = line.Trim();
 
-                    stringBuilder.AppendLine(string.Format(strTagTXSDNF, INT_Id, line));
-                    INT_Id++;
+                    stringBuilder.AppendLine(string.Format(strTagTXSDNF, recordId, line));
+                    recordId++;
                 }
                 line = reader.ReadLine();
             }
-            stringBuilder.AppendLine(strLastUppercaseP);
+            stringBuilder.AppendLine(strPacketEnd);
             stringBuilder.AppendLine("</Packets>");
             // This removes the leading Packet 0 only when its opening tag is directly followed by
             // its closing tag, which means it received no records.
-            stringBuilder.Replace(string.Format(strReplacePacket, 0) + Environment.NewLine + strLastUppercaseP + Environment.NewLine, null);
+            stringBuilder.Replace(string.Format(strReplacePacket, 0) + Environment.NewLine + strPacketEnd + Environment.NewLine, null);
             return stringBuilder.ToString();
         }
 

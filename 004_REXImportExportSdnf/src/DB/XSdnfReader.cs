@@ -74,16 +74,15 @@ namespace REX.ImportExport.Sdnf.DB
         /// <returns>Packet00</returns>
         public virtual Packet00 Packet00Deserialize(XDocument xD)
         {
-            XDocument xDum = xD;
             Packet00 outPacket00 = new Packet00();
             try
             {
-                if (xDum != null)
+                if (xD != null)
                 {
                     // The query is deferred. Every later "value" query reads i when
                     // ElementAtOrDefault runs, not when the query is built, so i has to be set
                     // before each read.
-                    IEnumerable<XElement> packets = xDum.Root.Elements("Packet").Where(el => (string)el.Attribute("Id") == "00");
+                    IEnumerable<XElement> packets = xD.Root.Elements("Packet").Where(el => (string)el.Attribute("Id") == "00");
                     IEnumerable<string> value = null;
                     int i = 1;
 
@@ -98,7 +97,7 @@ namespace REX.ImportExport.Sdnf.DB
                     // If record 1 holds a recognised version marker, every following field moves
                     // down one record. Otherwise i stays 1 and record 1 is read again as the firm
                     // id.
-                    if (outPacket00.SdnfVersionNumber == REX.ImportExport.Sdnf.Resources.Strings.Texts.SDNFv3 || outPacket00.SdnfVersionNumber == REX.ImportExport.Sdnf.Resources.Strings.Texts.SDNFv2)
+                    if (outPacket00.SdnfVersionNumber == Texts.SDNFv3 || outPacket00.SdnfVersionNumber == Texts.SDNFv2)
                     {
                         i++;
                     }
@@ -193,7 +192,7 @@ namespace REX.ImportExport.Sdnf.DB
             {
                 // Any exception while reading the header ends up here. The packet is still
                 // returned, with the fields read so far and the rest left at their defaults.
-                System.Windows.Forms.MessageBox.Show(REX.ImportExport.Sdnf.Resources.Strings.Texts.unableReadAllDataFrom + " " + REX.ImportExport.Sdnf.Resources.Strings.Texts.packet00 + System.Environment.NewLine +REX.ImportExport.Sdnf.Resources.Strings.Texts.pleaseCheckSdnfFile + ".",REX.ImportExport.Sdnf.Resources.Strings.Texts.Warning);
+                System.Windows.Forms.MessageBox.Show(Texts.unableReadAllDataFrom + " " + Texts.packet00 + System.Environment.NewLine +Texts.pleaseCheckSdnfFile + ".",Texts.Warning);
             }
 
             return outPacket00;
@@ -209,11 +208,10 @@ namespace REX.ImportExport.Sdnf.DB
         /// <returns>Packet10</returns>
         public virtual Packet10 Packet10Deserialize(XDocument xD, int numberOfRecords)
         {
-            XDocument xDum = xD;
             Packet10 outPacket10 = new Packet10();
             try
             {
-                if (xDum != null)
+                if (xD != null)
                 {
                     // Only packets whose Id attribute is exactly "10" are read. If there are
                     // several, their records are searched together and the first match wins.
@@ -258,11 +256,10 @@ namespace REX.ImportExport.Sdnf.DB
                     {
                         SdnfFrameElement iSdnfElem = new SdnfFrameElement(outPacket10);
 
-                        int r = 0;
                         // Record 1 is the unit/count record, so member i starts at record 2 +
                         // numberOfRecords * i. For example, with numberOfRecords = 6, member 3
                         // starts at record 20.
-                        r = 2 + numberOfRecords * i;
+                        int r = 2 + numberOfRecords * i;
                         // The same badRecords list is shared by every packet, so failures build up
                         // over the whole file.
                         outPacket10.Members.Add(LinearMemberDeserialize(iSdnfElem, r, packets, false, badRecords));
@@ -274,7 +271,7 @@ namespace REX.ImportExport.Sdnf.DB
             {
                 // An exception part-way through keeps the members added before it, and the packet
                 // is still returned.
-                System.Windows.Forms.MessageBox.Show(REX.ImportExport.Sdnf.Resources.Strings.Texts.unableReadAllDataFrom + " " + REX.ImportExport.Sdnf.Resources.Strings.Texts.packet10 + "." + System.Environment.NewLine + REX.ImportExport.Sdnf.Resources.Strings.Texts.pleaseCheckSdnfFile + ".", REX.ImportExport.Sdnf.Resources.Strings.Texts.Warning);
+                System.Windows.Forms.MessageBox.Show(Texts.unableReadAllDataFrom + " " + Texts.packet10 + "." + System.Environment.NewLine + Texts.pleaseCheckSdnfFile + ".", Texts.Warning);
             }
 
             return outPacket10;
@@ -290,11 +287,10 @@ namespace REX.ImportExport.Sdnf.DB
         /// <returns>Packet60</returns>
         public virtual Packet60 Packet60Deserialize(XDocument xD)
         {
-            XDocument xDum = xD;
             Packet60 outPacket60 = new Packet60();
             try
             {
-                if (xDum != null)
+                if (xD != null)
                 {
                     // Curved members are read with the same unit and count layout as packet 10,
                     // but with a fixed stride.
@@ -334,10 +330,9 @@ namespace REX.ImportExport.Sdnf.DB
                     {
                         SdnfFrameElement iSdnfElem = new SdnfFrameElement(outPacket60);
 
-                        int r = 0;
                         // Each curved member takes a block of 11 records starting at record 2. For
                         // example, member 2 starts at record 24.
-                        r = 2 + 11 * i;
+                        int r = 2 + 11 * i;
 
                         // Passing true makes LinearMemberDeserialize read the extra
                         // curve-definition record.
@@ -349,7 +344,7 @@ namespace REX.ImportExport.Sdnf.DB
             }
             catch
             {
-                System.Windows.Forms.MessageBox.Show(REX.ImportExport.Sdnf.Resources.Strings.Texts.unableReadAllDataFrom + " " + REX.ImportExport.Sdnf.Resources.Strings.Texts.packet60 + "." + System.Environment.NewLine + REX.ImportExport.Sdnf.Resources.Strings.Texts.pleaseCheckSdnfFile + ".", REX.ImportExport.Sdnf.Resources.Strings.Texts.Warning);
+                System.Windows.Forms.MessageBox.Show(Texts.unableReadAllDataFrom + " " + Texts.packet60 + "." + System.Environment.NewLine + Texts.pleaseCheckSdnfFile + ".", Texts.Warning);
             }
 
             return outPacket60;
@@ -365,11 +360,10 @@ namespace REX.ImportExport.Sdnf.DB
         /// <returns>Packet50</returns>
         public virtual Packet50 Packet50Deserialize(XDocument xD)
         {
-            XDocument xDum = xD;
             Packet50 outPacket50 = new Packet50();
             try
             {
-                if (xDum != null)
+                if (xD != null)
                 {
                     // Grid data is read in file order. Record 1 holds the number of grid sets, and
                     // each set's header record is followed straight away by one record per grid
@@ -476,7 +470,7 @@ namespace REX.ImportExport.Sdnf.DB
             catch
             {
                 // Sets and lines read before an exception are kept in the returned packet.
-                System.Windows.Forms.MessageBox.Show(REX.ImportExport.Sdnf.Resources.Strings.Texts.unableReadAllDataFrom + " " + REX.ImportExport.Sdnf.Resources.Strings.Texts.packet50 + "." + System.Environment.NewLine + REX.ImportExport.Sdnf.Resources.Strings.Texts.pleaseCheckSdnfFile + ".", REX.ImportExport.Sdnf.Resources.Strings.Texts.Warning);
+                System.Windows.Forms.MessageBox.Show(Texts.unableReadAllDataFrom + " " + Texts.packet50 + "." + System.Environment.NewLine + Texts.pleaseCheckSdnfFile + ".", Texts.Warning);
             }
 
             return outPacket50;
@@ -491,22 +485,20 @@ namespace REX.ImportExport.Sdnf.DB
         /// </summary>
         /// <param name="element"></param>
         /// <param name="rec"></param>
-        /// <param name="xE">IEnumerable<XElement></param>
+        /// <param name="packets">IEnumerable<XElement></param>
         /// <param name="isArc"></param>
         /// <param name="badRecords"></param>
         /// <returns></returns>
-        private SdnfFrameElement LinearMemberDeserialize(SdnfFrameElement element, int rec, IEnumerable<XElement> xE, bool isArc, List<KeyValuePair<int, int>> badRecords)
+        private SdnfFrameElement LinearMemberDeserialize(SdnfFrameElement element, int rec, IEnumerable<XElement> packets, bool isArc, List<KeyValuePair<int, int>> badRecords)
         {
             // The element passed in is filled in place and also returned.
-            SdnfFrameElement tempFrameElement = element;
             int recordId = rec;
-            IEnumerable<XElement> XElem = xE;
 
             // IsArc is set first, because later it decides whether a curve-definition record is
             // consumed.
-            tempFrameElement.IsArc = isArc;
+            element.IsArc = isArc;
 
-            IEnumerable<string> value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString())
+            IEnumerable<string> value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString())
                                              .Select(e => e.Element("Item_5").Value);
 
             // The member type is read from Item_5 before the other items. It is only a first guess
@@ -519,44 +511,44 @@ namespace REX.ImportExport.Sdnf.DB
             {
                 case "beam":
                 case "beam(Arc)":
-                    tempFrameElement.Rec1.Type = LinearMemberType.beam;
+                    element.Rec1.Type = LinearMemberType.beam;
                     break;
                 case "brace":
                 case "brace(Arc)":
-                    tempFrameElement.Rec1.Type = LinearMemberType.brace;
+                    element.Rec1.Type = LinearMemberType.brace;
                     break;
                 case "column":
                 case "column(Arc)":
-                    tempFrameElement.Rec1.Type = LinearMemberType.column;
+                    element.Rec1.Type = LinearMemberType.column;
                     break;
                 case "HBrace":
-                    tempFrameElement.Rec1.Type = LinearMemberType.HBrace;
+                    element.Rec1.Type = LinearMemberType.HBrace;
                     break;
                 case "VBrace":
-                    tempFrameElement.Rec1.Type = LinearMemberType.VBrace;
+                    element.Rec1.Type = LinearMemberType.VBrace;
                     break;
                 default:
-                    tempFrameElement.Rec1.Type = LinearMemberType.brace;
+                    element.Rec1.Type = LinearMemberType.brace;
                     break;
             }
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
-            tempFrameElement.Rec1.MemberId = value.ElementAtOrDefault(0);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+            element.Rec1.MemberId = value.ElementAtOrDefault(0);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-            tempFrameElement.Rec1.CardinalPoint = ParseInt(value.ElementAtOrDefault(0), recordId, 2, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+            element.Rec1.CardinalPoint = ParseInt(value.ElementAtOrDefault(0), recordId, 2, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
-            tempFrameElement.Rec1.Status = ParseInt(value.ElementAtOrDefault(0), recordId, 3, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
+            element.Rec1.Status = ParseInt(value.ElementAtOrDefault(0), recordId, 3, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
-            tempFrameElement.Rec1.MemberClass = ParseInt(value.ElementAtOrDefault(0), recordId, 4, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
+            element.Rec1.MemberClass = ParseInt(value.ElementAtOrDefault(0), recordId, 4, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
-            tempFrameElement.Rec1.PieceMark = value.ElementAtOrDefault(0);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
+            element.Rec1.PieceMark = value.ElementAtOrDefault(0);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
-            tempFrameElement.Rec1.RevisionNumber = ParseInt(value.ElementAtOrDefault(0), recordId, 7, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
+            element.Rec1.RevisionNumber = ParseInt(value.ElementAtOrDefault(0), recordId, 7, badRecords);
 
             // Record order within a member is fixed: identification, material, an optional curve,
             // geometry, cross-section offset, end offsets and releases. Each step moves to the
@@ -565,59 +557,58 @@ namespace REX.ImportExport.Sdnf.DB
 
             // Material Specification Record
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
-            tempFrameElement.Rec2.SectionSize = value.ElementAtOrDefault(0);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+            element.Rec2.SectionSize = value.ElementAtOrDefault(0);
             // Only an empty section name becomes "unnamed". A missing record gives null, which is
             // not replaced.
-            if (tempFrameElement.Rec2.SectionSize == string.Empty)
+            if (element.Rec2.SectionSize == string.Empty)
             {
-                tempFrameElement.Rec2.SectionSize = "unnamed";
+                element.Rec2.SectionSize = "unnamed";
             }
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-            tempFrameElement.Rec2.Grade = value.ElementAtOrDefault(0);
-            if (tempFrameElement.Rec2.Grade == string.Empty)
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+            element.Rec2.Grade = value.ElementAtOrDefault(0);
+            if (element.Rec2.Grade == string.Empty)
             {
-                tempFrameElement.Rec2.Grade = "unnamed";
+                element.Rec2.Grade = "unnamed";
             }
-            string str = tempFrameElement.Rec2.Grade;
             // Backslashes are removed from the grade text, e.g. "S355\JR" becomes "S355JR".
-            tempFrameElement.Rec2.Grade = str.Replace("\\", "");
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
-            tempFrameElement.Rec2.Rotation = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
+            element.Rec2.Grade = element.Rec2.Grade.Replace("\\", "");
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
+            element.Rec2.Rotation = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
 
             // Only curved members have a curve-definition record, so for them every following
             // record Id is one higher. A straight member uses 6 records and a curved one 7.
-            if (tempFrameElement.IsArc)
+            if (element.IsArc)
             {
                 recordId++;
 
                 // Curve Definition Record
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
                 // The curve record holds the arc centre in items 1–3, the start angle in 4, the
                 // sweep in 5 and the plane normal in 6–8.
-                tempFrameElement.Rec3.CenterOfArc.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
+                element.Rec3.CenterOfArc.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-                tempFrameElement.Rec3.CenterOfArc.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+                element.Rec3.CenterOfArc.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
-                tempFrameElement.Rec3.CenterOfArc.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
+                element.Rec3.CenterOfArc.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
-                tempFrameElement.Rec3.StartAngle = ParseDouble(value.ElementAtOrDefault(0), recordId, 4, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
+                element.Rec3.StartAngle = ParseDouble(value.ElementAtOrDefault(0), recordId, 4, badRecords);
 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
-                tempFrameElement.Rec3.Sweep = ParseDouble(value.ElementAtOrDefault(0), recordId, 5, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
+                element.Rec3.Sweep = ParseDouble(value.ElementAtOrDefault(0), recordId, 5, badRecords);
                 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
-                tempFrameElement.Rec3.ArcPlaneNormal.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 6, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
+                element.Rec3.ArcPlaneNormal.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 6, badRecords);
 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
-                tempFrameElement.Rec3.ArcPlaneNormal.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 7, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
+                element.Rec3.ArcPlaneNormal.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 7, badRecords);
 
-                value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_8").Value);
-                tempFrameElement.Rec3.ArcPlaneNormal.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 8, badRecords);
+                value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_8").Value);
+                element.Rec3.ArcPlaneNormal.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 8, badRecords);
 
             }
 
@@ -625,70 +616,70 @@ namespace REX.ImportExport.Sdnf.DB
 
             // main frame Element Geometry for Beam\panel Elements
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
             // Items 1–3 are the orientation vector, 4–6 the start point and 7–9 the end point. The
             // start and end z values are later used to classify the member.
-            tempFrameElement.Rec4.OrientationVector.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
+            element.Rec4.OrientationVector.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-            tempFrameElement.Rec4.OrientationVector.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+            element.Rec4.OrientationVector.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
-            tempFrameElement.Rec4.OrientationVector.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
+            element.Rec4.OrientationVector.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
-            tempFrameElement.Rec4.StartCoordinates.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 4, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
+            element.Rec4.StartCoordinates.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 4, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
-            tempFrameElement.Rec4.StartCoordinates.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 5, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
+            element.Rec4.StartCoordinates.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 5, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
-            tempFrameElement.Rec4.StartCoordinates.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 6, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
+            element.Rec4.StartCoordinates.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 6, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
-            tempFrameElement.Rec4.EndCoordinates.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 7, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
+            element.Rec4.EndCoordinates.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 7, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_8").Value);
-            tempFrameElement.Rec4.EndCoordinates.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 8, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_8").Value);
+            element.Rec4.EndCoordinates.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 8, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_9").Value);
-            tempFrameElement.Rec4.EndCoordinates.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 9, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_9").Value);
+            element.Rec4.EndCoordinates.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 9, badRecords);
 
             recordId++;
 
             // Cross-Section record (perpendicular bisecting plane)
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
             // Only two offsets are read from this record, in the cross-section plane.
-            tempFrameElement.Rec5.XCrossSectionOffset = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
+            element.Rec5.XCrossSectionOffset = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-            tempFrameElement.Rec5.YCrossSectionOffset = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+            element.Rec5.YCrossSectionOffset = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
 
             recordId++;
 
             // Start Offset
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
             // Start and end offsets share one record: items 1–3 for the start and 4–6 for the end.
-            tempFrameElement.Rec6.StartOffset.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
+            element.Rec6.StartOffset.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 1, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-            tempFrameElement.Rec6.StartOffset.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+            element.Rec6.StartOffset.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 2, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
-            tempFrameElement.Rec6.StartOffset.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
+            element.Rec6.StartOffset.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 3, badRecords);
 
             // End offset
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
-            tempFrameElement.Rec6.EndOffset.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 4, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
+            element.Rec6.EndOffset.x = ParseDouble(value.ElementAtOrDefault(0), recordId, 4, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
-            tempFrameElement.Rec6.EndOffset.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 5, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
+            element.Rec6.EndOffset.y = ParseDouble(value.ElementAtOrDefault(0), recordId, 5, badRecords);
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
-            tempFrameElement.Rec6.EndOffset.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 6, badRecords);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
+            element.Rec6.EndOffset.z = ParseDouble(value.ElementAtOrDefault(0), recordId, 6, badRecords);
 
             // The release record holds 12 flags: translations then rotations for end 1 in items
             // 1–6, then the same for end 2 in items 7–12.
@@ -697,51 +688,51 @@ namespace REX.ImportExport.Sdnf.DB
             // DOF 
             // end1
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_1").Value);
             // A flag counts as released only when its text is exactly "1" after trimming. Any
             // other value, such as "0", "Y" or empty, means not released.
-            tempFrameElement.Rec7.End1.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            element.Rec7.End1.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
-            tempFrameElement.Rec7.End1.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_2").Value);
+            element.Rec7.End1.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
-            tempFrameElement.Rec7.End1.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_3").Value);
+            element.Rec7.End1.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
-            tempFrameElement.Rec7.End1R.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_4").Value);
+            element.Rec7.End1R.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
-            tempFrameElement.Rec7.End1R.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_5").Value);
+            element.Rec7.End1R.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
-            tempFrameElement.Rec7.End1R.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_6").Value);
+            element.Rec7.End1R.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
             // end2
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
-            tempFrameElement.Rec7.End2.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_7").Value);
+            element.Rec7.End2.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_8").Value);
-            tempFrameElement.Rec7.End2.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_8").Value);
+            element.Rec7.End2.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_9").Value);
-            tempFrameElement.Rec7.End2.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_9").Value);
+            element.Rec7.End2.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_10").Value);
-            tempFrameElement.Rec7.End2R.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_10").Value);
+            element.Rec7.End2R.X = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_11").Value);
-            tempFrameElement.Rec7.End2R.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_11").Value);
+            element.Rec7.End2R.Y = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
-            value = XElem.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_12").Value);
-            tempFrameElement.Rec7.End2R.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
+            value = packets.Elements("Record").Where(e => e.Attribute("Id").Value == recordId.ToString()).Select(e => e.Element("Item_12").Value);
+            element.Rec7.End2R.Z = value.ElementAtOrDefault(0).Trim() == "1" ? Release.Y : Release.N;
 
             // This has to run after the geometry record is read, because the member type is
             // decided from the start and end coordinates.
-            tempFrameElement.Rec1.Type = LinearMemberVaidation(tempFrameElement);
+            element.Rec1.Type = LinearMemberVaidation(element);
             
-            return tempFrameElement;
+            return element;
         }
 
         /// <summary>
