@@ -47,9 +47,7 @@ namespace REX.ImportExport.Sdnf.Revit
 
         public override bool OnClear(out bool Implemented)
         {
-            bool handled = base.OnClear(out Implemented);
-
-            return handled;
+            return base.OnClear(out Implemented);
         }
 
         public override void OnClose()
