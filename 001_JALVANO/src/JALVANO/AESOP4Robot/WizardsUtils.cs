@@ -154,7 +154,7 @@ namespace JALVANO.AESOP4Robot
         {
             string res;
             GetStringFromRes(str, out res);
-            return res;
+            return res.ToString();
         }
 
         /// <summary>
